@@ -1,0 +1,150 @@
+using System;
+using System.Linq;
+using System.Data.SQLite;
+using System.Data;
+
+namespace nordaren
+{
+    class Database
+    {
+        public static SQLiteConnection dbo = new SQLiteConnection(GlobalVariable.ActiveConString);
+
+        public static IDataReader getData(string table, string column, string condition)
+        {
+            try
+            {
+                SQLiteDataReader reader = null;
+
+                string query = "SELECT " + column + " FROM " + table + " WHERE " + condition;
+                SQLiteCommand command = new SQLiteCommand(query, dbo);
+
+                reader = command.ExecuteReader();
+                DataTable table2 = new DataTable();
+                table2.Load(reader);
+                reader.Dispose();
+
+                return table2.CreateDataReader();
+            }
+            catch (Exception ex)
+            {
+                Logging.errorLog(ex.Message);
+            }
+
+            return null;
+        }
+
+        public static int dataCount(string table, string condition)
+        {
+            int count = 0;
+
+            try
+            {
+                string query = "SELECT COUNT(*) AS total FROM " + table + " WHERE " + condition;
+                SQLiteCommand command = new SQLiteCommand(query, dbo);
+                command.CommandType = CommandType.Text;
+
+                object result = command.ExecuteScalar();
+                count = Convert.ToInt32(result);
+            }
+            catch (Exception ex)
+            {
+                Logging.errorLog(ex.Message);
+            }
+
+            return count;
+        }
+
+        public static void insertData(string table, string columns, string values)
+        {
+            try
+            {
+                string query = "INSERT INTO " + table + " (" + columns + ") VALUES (" + values + ")";
+                SQLiteCommand command = new SQLiteCommand(query, dbo);
+                int result = command.ExecuteNonQuery();
+            }
+            catch (Exception ex)
+            {
+                Logging.errorLog(ex.Message);
+            }
+        }
+
+        public static void updateData(string table, string columns, string condition)
+        {
+            try
+            {
+                string query = "UPDATE " + table + " SET " + columns + " WHERE " + condition;
+                SQLiteCommand command = new SQLiteCommand(query, dbo);
+                int result = command.ExecuteNonQuery();
+            }
+            catch (Exception ex)
+            {
+                Logging.errorLog(ex.Message);
+            }
+        }
+
+        public static bool tableExists(string table)
+        {
+            try
+            {
+                DataTable table1 = dbo.GetSchema("Tables");
+                DataRow[] rows = table1.Select("TABLE_NAME = '" + table + "'");
+                if (rows.Length > 0)
+                {
+                    return true;
+                }
+            }
+            catch (Exception ex)
+            {
+                Logging.errorLog(ex.Message);
+            }
+
+            return false;
+        }
+
+        public static bool columnExists(string table, string column)
+        {
+            try
+            {
+                DataTable table1 = dbo.GetSchema("Columns");
+                DataRow[] rows = table1.Select("TABLE_NAME = '" + table + "' AND COLUMN_NAME = '" + column + "'");
+                if (rows.Length > 0)
+                {
+                    return true;
+                }
+            }
+            catch (Exception ex)
+            {
+                Logging.errorLog(ex.Message);
+            }
+
+            return false;
+        }
+
+        public static void execute(string query)
+        {
+            try
+            {
+                SQLiteCommand command = new SQLiteCommand(query, dbo);
+                int result = command.ExecuteNonQuery();
+            }
+            catch (Exception ex)
+            {
+                Logging.errorLog(ex.Message);
+            }
+        }
+
+        public static void deleteData(string table, string condition)
+        {
+            try
+            {
+                string query = "DELETE FROM " + table + " WHERE " + condition;
+                SQLiteCommand command = new SQLiteCommand(query, dbo);
+                int result = command.ExecuteNonQuery();
+            }
+            catch (Exception ex)
+            {
+                Logging.errorLog(ex.Message);
+            }
+        }
+    }
+}
