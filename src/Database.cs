@@ -9,6 +9,44 @@ namespace nordaren
     {
         public static SQLiteConnection dbo = new SQLiteConnection(GlobalVariable.ActiveConString);
 
+        /// <summary>
+        /// The table of folder pairings
+        /// </summary>
+        public static readonly string tbl_folders = "pair";
+
+        /// <summary>
+        /// Runs a statement, then a whole query, and returns the query's rows
+        /// </summary>
+        public static IDataReader getData(string statement, string query)
+        {
+            execute(statement);
+            try
+            {
+                SQLiteCommand command = new SQLiteCommand(query, dbo);
+                DataTable table = new DataTable();
+                using (SQLiteDataReader reader = command.ExecuteReader())
+                {
+                    table.Load(reader);
+                }
+                return table.CreateDataReader();
+            }
+            catch (Exception ex)
+            {
+                Logging.errorLog(ex.Message);
+            }
+
+            return null;
+        }
+
+        /// <summary>
+        /// Runs a statement, then a whole update
+        /// </summary>
+        public static void updateData(string statement, string update)
+        {
+            execute(statement);
+            execute(update);
+        }
+
         public static IDataReader getData(string table, string column, string condition)
         {
             try

@@ -435,5 +435,49 @@ aware, which of them are read or write enabled.
         /// against that old object.
         /// </summary>
         public static RDOSession LocalSession = new RDOSession();
+
+        /// <summary>
+        /// WebDAV method and values used by the discovery requests (Helper.RemoteFolders)
+        /// </summary>
+        public static readonly string ActionPROPFIND = "PROPFIND";
+        public static readonly string TypeText = "text/xml; charset=utf-8";
+        /// <summary>
+        /// Depth header values: the resource itself, and the resource with its members
+        /// </summary>
+        public static readonly string ZeroString = "0";
+        public static readonly string ZeroTxtString = "1";
+        public static readonly string BasicAuthenticationMethod = "Basic";
+        public static readonly string DigestAuthenticationMethod = "Digest";
+        /// <summary>
+        /// PROPFIND bodies: the current user's principal, its home sets, and the collections in a home
+        /// </summary>
+        public static readonly string xmlProperties = @"<?xml version=""1.0"" encoding=""utf-8""?><d:propfind xmlns:d=""DAV:""><d:prop><d:current-user-principal/></d:prop></d:propfind>";
+        public static readonly string xmlGetContentBasic = @"<?xml version=""1.0"" encoding=""utf-8""?><d:propfind xmlns:d=""DAV:"" xmlns:c=""urn:ietf:params:xml:ns:caldav"" xmlns:card=""urn:ietf:params:xml:ns:carddav""><d:prop><c:calendar-home-set/><card:addressbook-home-set/></d:prop></d:propfind>";
+        public static readonly string xmlGetAnything = @"<?xml version=""1.0"" encoding=""utf-8""?><d:propfind xmlns:d=""DAV:"" xmlns:c=""urn:ietf:params:xml:ns:caldav""><d:prop><c:calendar-home-set/></d:prop></d:propfind>";
+        public static readonly string xmlGetScheduleInbox = @"<?xml version=""1.0"" encoding=""utf-8""?><d:propfind xmlns:d=""DAV:"" xmlns:c=""urn:ietf:params:xml:ns:caldav""><d:prop><d:displayname/><d:resourcetype/><c:supported-calendar-component-set/><d:current-user-privilege-set/><d:getcontenttype/></d:prop></d:propfind>";
+        public static readonly string xmlAddressbookPrincipal = @"<?xml version=""1.0"" encoding=""utf-8""?><d:propfind xmlns:d=""DAV:"" xmlns:card=""urn:ietf:params:xml:ns:carddav""><d:prop><card:addressbook-home-set/></d:prop></d:propfind>";
+        public static readonly string xmlGetAddressbookInbox = @"<?xml version=""1.0"" encoding=""utf-8""?><d:propfind xmlns:d=""DAV:"" xmlns:card=""urn:ietf:params:xml:ns:carddav""><d:prop><d:displayname/><d:resourcetype/><card:supported-address-data/><d:current-user-privilege-set/><d:getcontenttype/></d:prop></d:propfind>";
+        /// <summary>
+        /// The property that marks a collection as an address book in the discovery answer
+        /// </summary>
+        public static readonly string xmlAddressbookResult = "supported-address-data";
+        /// <summary>
+        /// Logged when a server's Date header is not within two days of this machine's date
+        /// </summary>
+        public static readonly string FailedResponseDate = "Error: The remote server's date differs from this computer's date by more than two days.";
+        /// <summary>
+        /// Folded line markers of iCalendar/vCard text: a line break followed by a tab, and by a space
+        /// </summary>
+        public static readonly string NewStringNewline = "\r\n\t";
+        public static readonly string NewStringSpaceOverflow = "\r\n ";
+        /// <summary>
+        /// Item sync state table
+        /// </summary>
+        public static readonly string TableItem = "Item";
+        /// <summary>
+        /// The Windows account the program runs under; the error log keeps a folder of its name
+        /// </summary>
+        public static readonly string AccountName = Environment.UserName;
+        public static readonly string Username = Environment.UserName;
     }
 }

@@ -220,7 +220,7 @@ namespace nordaren {
         /// <summary>
         /// Get a message property from a string, maybe without the new line marker and/or replace the new line marker with something else
         /// </summary>
-        public static string GetStringItemProperty(string content, string property, bool replaceNewline, string newTabChar = null, string newSpaceChar = null) {
+        public static string GetStringItemProperty(string content, string property, bool replaceNewline = false, string newTabChar = null, string newSpaceChar = null) {
             try {
                 // The newline marker is replaced before the overflow marker. Passing null for
                 // either replacement removes that marker entirely.
@@ -480,7 +480,7 @@ namespace nordaren {
 
                 // The result counts only as a collection when the probe answers 207 Multi-Status.
                 // Any other status or any exception gives false.
-                if (myResource.HttpWebResponse.StatusCode == HttpStatusCode.MultiStatus) {
+                if (myResource.HttpWebResponse.StatusCode == (HttpStatusCode)207) {
                     return true;
                 }
 
@@ -990,6 +990,36 @@ namespace nordaren {
 
             // Any ID other than 1 or 2 is shown as Calendar.
             return Language.Translate("Calendar");
+        }
+
+        /// <summary>
+        /// The key under HKEY_CLASSES_ROOT that the installer writes
+        /// </summary>
+        public static string GetRegistryPath() {
+            return GlobalVariable.ProductName;
+        }
+
+        /// <summary>
+        /// Folder types passed to RemoteFolders
+        /// </summary>
+        public static class FolderType {
+            public const int Calendar = 1;
+            public const int Addressbook = 3;
+        }
+
+        /// <summary>
+        /// Upload a local Outlook item to the server (PUT), by the item's type
+        /// </summary>
+        public static void Upload_Put(bool wait, NetworkCredential credential, CredentialCache credentialCache, object item, string remoteItemAddress, string localItemFilename, int folderListID, string remoteFolder, string localFolder, bool isCreate, string localItemETag, int index) {
+            if (item is RDOAppointmentItem) {
+                Sync.AddRemoteCalendarItem(credential, credentialCache, (RDOAppointmentItem)item, localItemFilename, remoteItemAddress, folderListID, remoteFolder, localFolder, isCreate, localItemETag, index);
+            }
+            else if (item is RDOTaskItem) {
+                Sync.AddRemoteTaskItem(credential, credentialCache, (RDOTaskItem)item, localItemFilename, remoteItemAddress, folderListID, remoteFolder, localFolder, isCreate, localItemETag, index);
+            }
+            else {
+                Sync.AddRemoteContactItem(credential, credentialCache, (RDOContactItem)item, localItemFilename, remoteItemAddress, folderListID, remoteFolder, localFolder, isCreate, localItemETag, index);
+            }
         }
 
         /// <summary>

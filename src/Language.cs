@@ -1,4 +1,4 @@
-using main;
+using static nordaren.main;
 using System;
 using System.Collections.Generic;
 using System.Data.Common;

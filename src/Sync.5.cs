@@ -24,7 +24,7 @@ namespace nordaren
 {
     partial class Sync
     {
-        private static void AddRemoteCalendarItem(NetworkCredential credential, CredentialCache credentialCache, Redemption.RDOAppointmentItem localItem, string localItemFilename, string remoteItemAddress, int folderListID, string remoteFolder, string localFolder, bool isCreate, string localItemETag = null, int index = 0)
+        internal static void AddRemoteCalendarItem(NetworkCredential credential, CredentialCache credentialCache, Redemption.RDOAppointmentItem localItem, string localItemFilename, string remoteItemAddress, int folderListID, string remoteFolder, string localFolder, bool isCreate, string localItemETag = null, int index = 0)
         {
             checkLogSize();
             WebdavSession webdavSession = new WebdavSession(credentialCache);

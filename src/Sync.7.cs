@@ -16,7 +16,7 @@ namespace nordaren
 {
     partial class Sync
     {
-        private static void AddRemoteTaskItem(NetworkCredential credential, CredentialCache credentialCache, RDOTaskItem localItem, String localItemFilename, String remoteItemAddress, Int32 folderListID, String remoteFolder, String localFolder, Boolean isCreate, String localItemETag = null, Int32 index = 0)
+        internal static void AddRemoteTaskItem(NetworkCredential credential, CredentialCache credentialCache, RDOTaskItem localItem, String localItemFilename, String remoteItemAddress, Int32 folderListID, String remoteFolder, String localFolder, Boolean isCreate, String localItemETag = null, Int32 index = 0)
         {
             // gut push task item
             checkLogSize();

@@ -18,7 +18,7 @@ namespace nordaren
         /// date and path for its uid and folder. isCreate selects create-only or ETag-checked
         /// overwrite.
         /// </summary>
-        private static void AddRemoteContactItem(NetworkCredential credential, CredentialCache credentialCache, RDOContactItem localItem, string localItemFilename, string remoteItemAddress, int folderListID, String remoteFolder, String localFolder, Boolean isCreate, String localItemETag = null, int index = 0)
+        internal static void AddRemoteContactItem(NetworkCredential credential, CredentialCache credentialCache, RDOContactItem localItem, string localItemFilename, string remoteItemAddress, int folderListID, String remoteFolder, String localFolder, Boolean isCreate, String localItemETag = null, int index = 0)
         {
             checkLogSize();
 

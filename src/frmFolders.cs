@@ -15,6 +15,71 @@ namespace nordaren
     public partial class frmFolders : Form
     {
 
+        // Folder pairings (table pair) and their item sync state (table Item).
+        private const string FoldersTable = "pair";
+        private const string IdColumn = "id";
+        private const string OutlookFolderColumn = "folderName";
+        private const string DisplayNameColumn = "displayName";
+        private const string UrlColumn = "remotePath";
+        private const string TypeColumn = "transferType";
+        private const string AuxiliaryColumn = "folderType";
+        private const string DescriptionColumn = "Description";
+        private const string UserNameColumn = "username";
+        private const string PasswordColumn = "password";
+        private const string FolderListColumns = IdColumn + ", " + OutlookFolderColumn + ", " + DisplayNameColumn + ", " + UrlColumn + ", " + TypeColumn + ", " + AuxiliaryColumn;
+        private const string DeleteSelectColumns = IdColumn;
+        private const string FolderSelectColumns = UserNameColumn + ", " + PasswordColumn + ", " + UrlColumn + ", " + OutlookFolderColumn;
+        private const string FolderIdFilter = "id=";
+        private const string ItemsTable = "Item";
+        private const string ItemsFolderIdFilter = "folderID=";
+        // Transfer types as stored, and their names.
+        private const string TypeValue1 = "0";
+        private const string TypeValue2 = "1";
+        private const string TypeValue3 = "2";
+        private const string TypeValue4 = "3";
+        private const string TypeDescription1 = "Two Way";
+        private const string TypeDescription2 = "Export Only";
+        private const string TypeDescription3 = "Import Only";
+        private const string TypeDescription4 = "Don't Transfer";
+        // Texts.
+        private const string OutlookFolderHeader = "Outlook folder";
+        private const string DisplayNameHeader = "Display name";
+        private const string UrlHeader = "URL";
+        private const string DescriptionHeader = "Transfer type";
+        private const string TaskFoldersTitle = "Tasks";
+        private const string ContactFoldersTitle = "Address book";
+        private const string ImportToServerCaption = "Import to server";
+        private const string ImportToOutlookCaption = "Import to Outlook";
+        private const string ServerItemsCaption = "Server items";
+        private const string OutlookItemsCaption = "Outlook items";
+        private const string ErrorTitle = "Service | Error";
+        private const string InformationTitle = "Service | Information";
+        private const string DeleteConfirmText = "Delete this folder pairing and its sync state?";
+        private const string DeleteConfirmTitle = "Service | Delete";
+        private const string ImportDoneText = "The file was imported.";
+        private const string UploadFailedMessage = "The server did not store the file.";
+        private const string CopyErrorQuestion = "Copy the error details to the clipboard?";
+        private const string ErrorFileLabel = "File: ";
+        private const string ErrorMessageLabel = "Error: ";
+        private const string StackTraceLabel = "Stack trace: ";
+        private const string FileContentLabel = "File content:";
+        private const string CalendarFileFilter = "iCalendar (*.ics)|*.ics";
+        private const string ContactFileFilter = "vCard (*.vcf)|*.vcf";
+        // WebDAV.
+        private const string PrimaryAuthScheme = "Basic";
+        private const string SecondaryAuthScheme = "Digest";
+        private const string PathSeparator = "/";
+        private const string NewResourceHeader = "If-None-Match: *";
+        private const string CalendarContentType = "text/calendar; charset=utf-8";
+        private const string ContactContentType = "text/vcard; charset=utf-8";
+        private const string ReportMethod = "REPORT";
+        private const string CalendarReportType = "application/xml; charset=utf-8";
+        private const string ContactReportType = "application/xml; charset=utf-8";
+        private const string CalendarReportBody = @"<?xml version=""1.0"" encoding=""utf-8""?><c:calendar-query xmlns:d=""DAV:"" xmlns:c=""urn:ietf:params:xml:ns:caldav""><d:prop><d:getetag/><c:calendar-data/></d:prop><c:filter><c:comp-filter name=""VCALENDAR""/></c:filter></c:calendar-query>";
+        private const string ContactReportBody = @"<?xml version=""1.0"" encoding=""utf-8""?><card:addressbook-query xmlns:d=""DAV:"" xmlns:card=""urn:ietf:params:xml:ns:carddav""><d:prop><d:getetag/><card:address-data/></d:prop></card:addressbook-query>";
+        private const string CalendarExtension = ".ics";
+        private const string ContactExtension = ".vcf";
+
         /// <summary>
         /// The form opens maximized with no control box. The way back is the Home breadcrumb label.
         /// </summary>

@@ -77,6 +77,7 @@ public partial class frmStartup : Form {
                 } catch { }
 
                 try {
+                    Directory.CreateDirectory(GlobalVariable.AppDataPath);
                     Database.dbo.Open();
                 } catch {
                     lblStatus.Text = "Database connection unstable !";
@@ -107,12 +108,12 @@ public partial class frmStartup : Form {
                 // logon.
                 if (File.Exists(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Startup), GlobalVariable.ProductName + ".url")) == false) {
                     string path = Environment.GetFolderPath(Environment.SpecialFolder.Startup);
-                    StreamWriter sw = new StreamWriter(path + "\\" + GlobalVariable.ProductName + ".url");
+                    StreamWriter sw = new StreamWriter(Path.Combine(path, GlobalVariable.ProductName + ".url"));
                     try {
                         sw.WriteLine("[InternetShortcut]");
-                        sw.WriteLine("URL=file:///" + Path.Combine(Application.StartupPath, GlobalVariable.AppName1));
+                        sw.WriteLine("URL=file:///" + Application.ExecutablePath);
                         sw.WriteLine("IconIndex=0");
-                        string icon = Path.Combine(Application.StartupPath, GlobalVariable.AppName1).Replace('\\', '/');
+                        string icon = Application.ExecutablePath.Replace('\\', '/');
                         sw.WriteLine("IconFile=" + icon);
                         sw.Flush();
                     } finally {
