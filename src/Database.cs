@@ -10,6 +10,23 @@ namespace nordaren
         public static SQLiteConnection dbo = new SQLiteConnection(GlobalVariable.ActiveConString);
 
         /// <summary>
+        /// The WHERE clause of a condition: none for a null or empty one, and a condition that
+        /// already starts with WHERE is used as it is.
+        /// </summary>
+        private static string Where(string condition)
+        {
+            if (string.IsNullOrWhiteSpace(condition))
+            {
+                return "";
+            }
+            if (condition.TrimStart().StartsWith("WHERE ", StringComparison.OrdinalIgnoreCase))
+            {
+                return " " + condition.TrimStart();
+            }
+            return " WHERE " + condition;
+        }
+
+        /// <summary>
         /// The table of folder pairings
         /// </summary>
         public static readonly string tbl_folders = "pair";
@@ -53,7 +70,7 @@ namespace nordaren
             {
                 SQLiteDataReader reader = null;
 
-                string query = "SELECT " + column + " FROM " + table + " WHERE " + condition;
+                string query = "SELECT " + column + " FROM " + table + Where(condition);
                 SQLiteCommand command = new SQLiteCommand(query, dbo);
 
                 reader = command.ExecuteReader();
@@ -77,7 +94,7 @@ namespace nordaren
 
             try
             {
-                string query = "SELECT COUNT(*) AS total FROM " + table + " WHERE " + condition;
+                string query = "SELECT COUNT(*) AS total FROM " + table + Where(condition);
                 SQLiteCommand command = new SQLiteCommand(query, dbo);
                 command.CommandType = CommandType.Text;
 
@@ -110,7 +127,7 @@ namespace nordaren
         {
             try
             {
-                string query = "UPDATE " + table + " SET " + columns + " WHERE " + condition;
+                string query = "UPDATE " + table + " SET " + columns + Where(condition);
                 SQLiteCommand command = new SQLiteCommand(query, dbo);
                 int result = command.ExecuteNonQuery();
             }
@@ -175,7 +192,7 @@ namespace nordaren
         {
             try
             {
-                string query = "DELETE FROM " + table + " WHERE " + condition;
+                string query = "DELETE FROM " + table + Where(condition);
                 SQLiteCommand command = new SQLiteCommand(query, dbo);
                 int result = command.ExecuteNonQuery();
             }

@@ -38,9 +38,9 @@ namespace nordaren
         /// </summary>
         public static readonly string DefaultLangName = "en-US.ini";
         /// <summary>
-        /// Default Time
+        /// Default auto sync time, in seconds (15 minutes)
         /// </summary>
-        public static readonly string DefaultSyncTime = "15 Minutes";
+        public static readonly string DefaultSyncTime = "900";
         /// <summary>
         /// Default Calendar Name
         /// </summary>

@@ -70,8 +70,7 @@ namespace nordaren
                 catch
                 {
                     // Any failure falls back to built-in English: a missing file, malformed XML or
-                    // an invalid XPath key. A key absent from the built-in table throws again
-                    // here, outside this catch.
+                    // an invalid XPath key.
                     result[keyword] = DefaultLanguage(keyword);
                 }
             }
@@ -146,9 +145,8 @@ namespace nordaren
             result["gbxAdvancedConfiguration"] = "Advanced configuration";
             result["rtxtBasicConfiguration"] = "Please enter your WebDAV URL, username and password";
             result["rtxtAdvancedConfiguration"] = "Please enter your WebDAV Calendar, Address book URL and Tasks URL";
-            // An unknown key throws KeyNotFoundException. Every key passed to Translate must have
-            // an entry here, even when a language file supplies it.
-            return result[keyword];
+            // A key with no entry here falls back to the key itself, as the status bar keys do.
+            return result.ContainsKey(keyword) ? result[keyword] : keyword;
         }
         /// <summary>
         /// Translate innerText
@@ -190,19 +188,19 @@ namespace nordaren
 
             // Home New calendar
             fMain.rbHomeNewCalendar.Text = Language.Translate("New calendar");
-            fMain.rbHomeNewContact.Text = Language.Translate("New calendar");
-            fMain.rbHomeNewTask.Text = Language.Translate("New calendar");
+            fMain.rbHomeNewContact.Text = Language.Translate("New contact");
+            fMain.rbHomeNewTask.Text = Language.Translate("New task");
             fMain.rbNewCalendar.Text = Language.Translate("New calendar");
-            fMain.rbNewContact.Text = Language.Translate("New calendar");
-            fMain.rbNewTask.Text = Language.Translate("New calendar");
+            fMain.rbNewContact.Text = Language.Translate("New contact");
+            fMain.rbNewTask.Text = Language.Translate("New task");
 
             // Home List calendar
             fMain.rbHomeListCalendar.Text = Language.Translate("Manage calendars");
-            fMain.rbHomeListContact.Text = Language.Translate("Manage calendars");
-            fMain.rbHomeListTask.Text = Language.Translate("Manage calendars");
+            fMain.rbHomeListContact.Text = Language.Translate("Manage contacts");
+            fMain.rbHomeListTask.Text = Language.Translate("Manage tasks");
             fMain.rbListCalendar.Text = Language.Translate("Manage calendars");
-            fMain.rbListContact.Text = Language.Translate("Manage calendars");
-            fMain.rbListTask.Text = Language.Translate("Manage calendars");
+            fMain.rbListContact.Text = Language.Translate("Manage contacts");
+            fMain.rbListTask.Text = Language.Translate("Manage tasks");
 
             // Configuration
             fMain.rbHomeBasicConfiguration.Text = Language.Translate("Basic configuration");

@@ -45,9 +45,9 @@ namespace nordaren
         {
             try
             {
-                // Only the first row of tblSetting is read. If the table has no row, the column
+                // Only the first row of config is read. If the table has no row, the column
                 // reads fail and the catch shows the error.
-                IDataReader data = Database.getData("tblSetting", "*", null);
+                IDataReader data = Database.getData("config", "*, language AS Lang, auto_sync_time * 1000 AS SyncInterval, check_startup_update AS Startup_CheckUpdate", null);
                 data.Read();
 
                 GlobalVariable.ActiveLang = data["Lang"].ToString();
@@ -60,7 +60,7 @@ namespace nordaren
                 // The flag is reset to '0' on every start.
                 if (data["BasicConfigurationChecked"].ToString() == "1")
                 {
-                    Database.updateData("tblSetting", "BasicConfigurationChecked = '0'", null);
+                    Database.updateData("config", "BasicConfigurationChecked = '0'", null);
                 }
 
                 updateStatusBar();
@@ -69,7 +69,7 @@ namespace nordaren
                 this.ssVersion.Text = "v" + GlobalVariable.ProductVersion;
                 this.ssRev.Text = "REV " + GlobalVariable.Revision;
 
-                // The interval is in milliseconds, taken from SyncInterval. A non-numeric value
+                // The interval is in milliseconds, from the auto sync time in seconds. A non-numeric value
                 // throws into the catch below. This timer raises Elapsed on a thread-pool thread,
                 // not the UI thread.
                 System.Timers.Timer t = new System.Timers.Timer(Convert.ToInt32(data["SyncInterval"])); //Set the sync time interval
@@ -192,7 +192,7 @@ namespace nordaren
 
                 if (License.CheckLicense()) // Check license
                 {
-                    IDataReader data = Database.getData("tblSetting", "*", null);
+                    IDataReader data = Database.getData("config", "*", null);
                     data.Read();
 
                     this.rbEnterLicense.Visible = false; //invisible lic
@@ -240,11 +240,11 @@ namespace nordaren
         {
             try
             {
-                // All three counts come from tblCalendars, each counting the rows with its own
-                // check column set to '1'. If a query fails, the previous text stays.
-                ssCalendarsCountValue.Text = Database.dataCount("tblCalendars", "where CalendarsCheck ='1'").ToString();
-                ssTasksCountValue.Text = Database.dataCount("tblCalendars", "where TasksCheck ='1'").ToString();
-                ssContactsCountValue.Text = Database.dataCount("tblCalendars", "where ContactsCheck ='1'").ToString();
+                // All three counts come from the pairings in pair, each counting the rows of its
+                // folder type. If a query fails, the previous text stays.
+                ssCalendarsCountValue.Text = Database.dataCount("pair", "where folderType ='1'").ToString();
+                ssTasksCountValue.Text = Database.dataCount("pair", "where folderType ='2'").ToString();
+                ssContactsCountValue.Text = Database.dataCount("pair", "where folderType ='3'").ToString();
             }
             catch
             {
@@ -363,6 +363,8 @@ namespace nordaren
             }
             catch
             {
+                // Lock makes FormClosing close the window instead of hiding it to the tray.
+                GlobalVariable.Lock = true;
                 Application.Exit();
             }
         }
@@ -441,6 +443,8 @@ namespace nordaren
             }
             catch
             {
+                // Lock makes FormClosing close the window instead of hiding it to the tray.
+                GlobalVariable.Lock = true;
                 Application.Exit();
             }
         }

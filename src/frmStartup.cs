@@ -86,12 +86,16 @@ public partial class frmStartup : Form {
                 lblStatus.Text = "Database connection established...";
                 Thread.Sleep(500);
 
-                // Defaults are seeded only into an empty table. The values are separated by ','
-                // with no outer quotes and follow the five field names in order.
-                if (Database.dataCount("Setting", "") < 1) {
-                    string tblName = "Setting";
-                    string flNameVb = "langname,defaultsynctime,sendsyncfolderid,recovery,sender";
-                    string valVb = GlobalVariable.DefaultLangName + "','" + GlobalVariable.DefaultSyncTime + "','0','0','0";
+                Updater.LocalUpdate();
+                lblStatus.Text = "Database version updated...";
+                Thread.Sleep(500);
+
+                // Defaults are seeded only into an empty table. The values follow the five field
+                // names in order.
+                if (Database.dataCount("config", "") < 1) {
+                    string tblName = "config";
+                    string flNameVb = "language,auto_sync_time,debug,enable_event_reminder,check_startup_update";
+                    string valVb = "'" + GlobalVariable.DefaultLangName + "','" + GlobalVariable.DefaultSyncTime + "','0','0','0'";
                     Database.insertData(tblName, flNameVb, valVb);
                 }
 
@@ -99,9 +103,6 @@ public partial class frmStartup : Form {
                 Thread.Sleep(500);
                 TimeZoneData.LoadTimeZone();
                 lblStatus.Text = "Time zones ready...";
-                Thread.Sleep(500);
-                Updater.LocalUpdate();
-                lblStatus.Text = "Database version updated...";
                 Thread.Sleep(500);
                 // The shortcut is written only when none exists, so an existing one is never
                 // overwritten. A Startup-folder .url pointing at the executable launches it at

@@ -1,4 +1,8 @@
 using System;
+using System.Collections.Generic;
+using System.Data.SQLite;
+using System.Linq;
+using System.Reflection;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
@@ -48,6 +52,75 @@ namespace nordaren.Tests
             if (!started)
             {
                 Start().Hide();
+            }
+        }
+
+        /// <summary>Opens the main window as the program does after the licence check.</summary>
+        public static frmMain OpenMain()
+        {
+            EnsureStarted();
+            if (main.fMain != null && !main.fMain.IsDisposed)
+            {
+                main.fMain.Dispose();
+            }
+            Restart();
+            main.fMain = new frmMain();
+            main.fMain.Show();
+            WaitFor(() => Field<StatusStrip>(main.fMain, "ss").Visible);
+            return main.fMain;
+        }
+
+        /// <summary>
+        /// As at a new start after an exit: the database open and the sync not locked. (A method
+        /// of its own, so that Database is first touched after the start-up screen has named its
+        /// connection.)
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        static void Restart()
+        {
+            if (Database.dbo.State != System.Data.ConnectionState.Open)
+            {
+                Database.dbo.Open();
+            }
+            GlobalVariable.Lock = false;
+        }
+
+        /// <summary>A private field of a form, such as a control.</summary>
+        public static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
+        }
+
+        /// <summary>Runs a private handler of a form, as its control's event does.</summary>
+        public static void Handler(object owner, string name)
+        {
+            owner.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(owner, new object[] { owner, EventArgs.Empty });
+        }
+
+        /// <summary>The texts of the message boxes open now; each is closed.</summary>
+        public static List<string> Messages()
+        {
+            Application.DoEvents();
+            var boxes = Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList();
+            var texts = boxes.Select(f => f.Text + ": " + Field<string>(f, "msgbox_text")).ToList();
+            foreach (Form box in boxes)
+            {
+                box.DialogResult = DialogResult.OK;
+                box.Close();
+            }
+            return texts;
+        }
+
+        /// <summary>Runs new SQL of a test, with its values as parameters.</summary>
+        public static void Sql(string sql, params object[] values)
+        {
+            using (var command = new SQLiteCommand(sql, Database.dbo))
+            {
+                for (int i = 0; i < values.Length; i++)
+                {
+                    command.Parameters.AddWithValue("@p" + i, values[i]);
+                }
+                command.ExecuteNonQuery();
             }
         }
     }
