@@ -253,9 +253,9 @@ aware, which of them are read or write enabled.
         /// </summary>
         public static readonly string AppDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), ProductName);
         /// <summary>
-        /// Ger Remember me file path
+        /// Folder of the remember me files
         /// </summary>
-        public static readonly string RememberMePath = Path.Combine(AppDataPath, "RememberMe.dat");
+        public static readonly string RememberMePath = AppDataPath;
         /// <summary>
         /// Resolves to "%APPDATA%\nordaren\Update.exe". Like the other AppDataPath members, it moves
         /// if ProductName changes.
@@ -456,11 +456,12 @@ aware, which of them are read or write enabled.
         public static readonly string xmlGetAnything = @"<?xml version=""1.0"" encoding=""utf-8""?><d:propfind xmlns:d=""DAV:"" xmlns:c=""urn:ietf:params:xml:ns:caldav""><d:prop><c:calendar-home-set/></d:prop></d:propfind>";
         public static readonly string xmlGetScheduleInbox = @"<?xml version=""1.0"" encoding=""utf-8""?><d:propfind xmlns:d=""DAV:"" xmlns:c=""urn:ietf:params:xml:ns:caldav""><d:prop><d:displayname/><d:resourcetype/><c:supported-calendar-component-set/><d:current-user-privilege-set/><d:getcontenttype/></d:prop></d:propfind>";
         public static readonly string xmlAddressbookPrincipal = @"<?xml version=""1.0"" encoding=""utf-8""?><d:propfind xmlns:d=""DAV:"" xmlns:card=""urn:ietf:params:xml:ns:carddav""><d:prop><card:addressbook-home-set/></d:prop></d:propfind>";
-        public static readonly string xmlGetAddressbookInbox = @"<?xml version=""1.0"" encoding=""utf-8""?><d:propfind xmlns:d=""DAV:"" xmlns:card=""urn:ietf:params:xml:ns:carddav""><d:prop><d:displayname/><d:resourcetype/><card:supported-address-data/><d:current-user-privilege-set/><d:getcontenttype/></d:prop></d:propfind>";
+        public static readonly string xmlGetAddressbookInbox = @"<?xml version=""1.0"" encoding=""utf-8""?><d:propfind xmlns:d=""DAV:"" xmlns:card=""urn:ietf:params:xml:ns:carddav""><d:prop><d:displayname/><d:resourcetype/><d:current-user-privilege-set/><d:getcontenttype/></d:prop></d:propfind>";
         /// <summary>
-        /// The property that marks a collection as an address book in the discovery answer
+        /// The property (a path under prop) that marks a collection as an address book in the
+        /// discovery answer
         /// </summary>
-        public static readonly string xmlAddressbookResult = "supported-address-data";
+        public static readonly string xmlAddressbookResult = "resourcetype/addressbook";
         /// <summary>
         /// Logged when a server's Date header is not within two days of this machine's date
         /// </summary>

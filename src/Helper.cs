@@ -569,7 +569,7 @@ namespace nordaren {
             string xmlPosition2 =  GlobalVariable.xmlGetContentBasic;
             string xmlPosition3 = GlobalVariable.xmlGetAnything;
             string xmlPosition4 = GlobalVariable.xmlGetScheduleInbox;
-            string xmlRet1 = "supported-calendar-component-set";
+            string xmlRet1 = "resourcetype/calendar";
             string xmlRet2 = "calendar-home-set";
             string xmlRet3 = "current-user-principal";
 
@@ -590,10 +590,10 @@ namespace nordaren {
 
             string xmlPropFind = null;
 
-            // The path is relative to the document node, so it matches only a root element with
-            // that name. Otherwise the endpoint's own path and query are used as the principal.
-            if (xmlDoc.SelectSingleNode(xmlRet3) != null) {
-                xmlPropFind = xmlDoc.SelectSingleNode(xmlRet3).InnerText;
+            // The principal is found anywhere in the answer. Without one, the endpoint's own path
+            // and query are used as the principal.
+            if (xmlDoc.SelectSingleNode("//" + xmlRet3) != null) {
+                xmlPropFind = xmlDoc.SelectSingleNode("//" + xmlRet3).InnerText;
             }
             else {
                 var uri = new System.Uri(endPointAddress);
@@ -617,7 +617,7 @@ namespace nordaren {
 
             // A missing home-set node throws NullReferenceException, which ends the whole
             // discovery.
-            string xmlHome = xmlDoc2.SelectSingleNode("multistatus/response/propstat/prop/calendar-home-set").InnerText;
+            string xmlHome = xmlDoc2.SelectSingleNode("multistatus/response/propstat/prop/" + xmlRet2).InnerText;
 
             string xmlRequest3 = Http.Request(username, password, endPointAddress + xmlHome, GlobalVariable.ActionPROPFIND, GlobalVariable.TypeText, xmlPosition3, GlobalVariable.ZeroString, false);
             XmlDocument xmlDoc3 = new XmlDocument();
@@ -633,10 +633,10 @@ namespace nordaren {
 
             foreach (XmlNode responseItem in responseItems) {
                 try {
-                    // Only responses carrying the xmlRet1 property become folders. Any exception
-                    // inside one response, such as a missing displayname, skips just that
-                    // response.
-                    if (responseItem["propstat"]["prop"][xmlRet1] != null) {
+                    // Only responses carrying the xmlRet1 property among their found (200)
+                    // properties become folders. Any exception inside one response, such as a
+                    // missing displayname, skips just that response.
+                    if (responseItem.SelectSingleNode("propstat[contains(status, ' 200 ')]/prop/" + xmlRet1) != null) {
                         DavFolder calendar = new DavFolder();
 
                         calendar.FolderName = responseItem["propstat"]["prop"]["displayname"].InnerText.ToString();
@@ -964,15 +964,15 @@ namespace nordaren {
         /// Convert a human folder type string to a more universal string
         /// </summary>
         public static int FolderTypeToID(string folderType) {
-            if (folderType == Language.Translate("Tasks")) {
+            if (folderType == Language.Translate("Calendar")) {
                 return 1;
             }
 
-            if (folderType == Language.Translate("Contacts")) {
+            if (folderType == Language.Translate("Tasks")) {
                 return 2;
             }
 
-            // Anything other than Tasks or Contacts maps to 3.
+            // Anything other than Calendar or Tasks maps to 3, the address book.
             return 3;
         }
 
@@ -981,15 +981,15 @@ namespace nordaren {
         /// </summary>
         public static string FolderTypeIDToString(int folderType) {
             if (folderType == 1) {
-                return Language.Translate("Tasks");
+                return Language.Translate("Calendar");
             }
             
             if (folderType == 2) {
-                return Language.Translate("Contacts");
+                return Language.Translate("Tasks");
             }
 
-            // Any ID other than 1 or 2 is shown as Calendar.
-            return Language.Translate("Calendar");
+            // Any ID other than 1 or 2 is shown as an address book.
+            return Language.Translate("Addressbook");
         }
 
         /// <summary>

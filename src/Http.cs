@@ -24,6 +24,8 @@ namespace nordaren
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
             request.Method = method;
             request.Credentials = new NetworkCredential(username, password);
+            // Basic credentials go with the first request, so that the body is not sent twice.
+            request.Headers["Authorization"] = "Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes(username + ":" + password));
             request.UserAgent = GlobalVariable.UserAgent;
             request.AllowAutoRedirect = allowAutoRedirect;
             if (depth != null)

@@ -245,7 +245,7 @@ namespace nordaren
             this.lblCardDavBaseUrl.Name = "lblCardDavBaseUrl";
             this.lblCardDavBaseUrl.Size = new System.Drawing.Size(101, 13);
             this.lblCardDavBaseUrl.TabIndex = 49;
-            this.lblCardDavBaseUrl.Text = "CalDAV server URL";
+            this.lblCardDavBaseUrl.Text = "CardDAV server URL";
             // 
             // txtPassword
             // 
@@ -300,7 +300,7 @@ namespace nordaren
             this.lblCalDavBaseUrl.Name = "lblCalDavBaseUrl";
             this.lblCalDavBaseUrl.Size = new System.Drawing.Size(94, 13);
             this.lblCalDavBaseUrl.TabIndex = 43;
-            this.lblCalDavBaseUrl.Text = "CardDAV server URL";
+            this.lblCalDavBaseUrl.Text = "CalDAV server URL";
             // 
             // btnTestConnection
             // 
@@ -577,8 +577,8 @@ namespace nordaren
             gbx1nd.Text = Language.Translate("Basic structure");
             gbx2nd.Text = Language.Translate("Server information");
 
-            lblCalDavBaseUrl.Text = Language.Translate("CardDAV server URL (optional)");
-            lblCardDavBaseUrl.Text = Language.Translate("CalDAV server URL (optional)");
+            lblCalDavBaseUrl.Text = Language.Translate("CalDAV server URL (optional)");
+            lblCardDavBaseUrl.Text = Language.Translate("CardDAV server URL (optional)");
             lblUsername.Text = Language.Translate("Username");
             lblPassword.Text = Language.Translate("Password");
 
@@ -811,18 +811,18 @@ namespace nordaren
                 c_transferType.HeaderText = Language.Translate("Direction");
                 c_transferType.Name = "c_transferType";
                 c_transferType.MaxDropDownItems = 3;
-                int ix1tt = c_transferType.Items.Add(Language.Translate("Bidirectional"));
-                int ix2tt = c_transferType.Items.Add(Language.Translate("Server < Client"));
-                int ix3tt = c_transferType.Items.Add(Language.Translate("Server > Client"));
+                int ix1tt = c_transferType.Items.Add(Language.Translate("Calendar"));
+                int ix2tt = c_transferType.Items.Add(Language.Translate("Tasks"));
+                int ix3tt = c_transferType.Items.Add(Language.Translate("Addressbook"));
 
                 DataGridViewComboBoxColumn c_syncInterval = new DataGridViewComboBoxColumn();
                 c_syncInterval.HeaderText = Language.Translate("Interval");
                 c_syncInterval.Name = "c_syncInterval";
                 c_syncInterval.MaxDropDownItems = 5;
-                int ix1si = c_syncInterval.Items.Add(Language.Translate("Manual"));
-                int ix2si = c_syncInterval.Items.Add(Language.Translate("1 minute"));
-                int ix3si = c_syncInterval.Items.Add(Language.Translate("5 minutes"));
-                int ix4si = c_syncInterval.Items.Add(Language.Translate("10 minutes"));
+                int ix1si = c_syncInterval.Items.Add(Language.Translate("Two Way"));
+                int ix2si = c_syncInterval.Items.Add(Language.Translate("Export Only"));
+                int ix3si = c_syncInterval.Items.Add(Language.Translate("Import Only"));
+                int ix4si = c_syncInterval.Items.Add(Language.Translate("Don't Transfer"));
 
                 DataGridViewButtonColumn c_btn = new DataGridViewButtonColumn();
                 c_btn.HeaderText = Language.Translate("Action");
@@ -878,12 +878,12 @@ namespace nordaren
                         // the URL-decoded server folder URL, which is the key for the residing
                         // lookups. remoteFolderHidden holds the folder's ReadOnly flag, which is
                         // read back when a row is unlinked.
-                        dgFolder.Rows.Add(folder.FolderType, HttpUtility.UrlDecode(folder.FolderURL), folderType, folder.FolderName, Language.Translate("Select"), "-- " + Language.Translate("Setup") + " --", Language.Translate("5 minutes"), Language.Translate("Not configured"), folder.ReadOnly);
+                        dgFolder.Rows.Add(folder.FolderType, HttpUtility.UrlDecode(folder.FolderURL), folderType, folder.FolderName, Language.Translate("Select"), "-- " + Language.Translate("Setup") + " --", Language.Translate("Two Way"), Language.Translate("Not configured"), folder.ReadOnly);
 
-                        // Read-only server folders can only sync manually, so the interval is
+                        // Read-only server folders can only be imported, so the transfer type is
                         // fixed and locked.
                         if (folder.ReadOnly == true) {
-                            dgFolder["c_syncInterval", i].Value = Language.Translate("Manual");
+                            dgFolder["c_syncInterval", i].Value = Language.Translate("Import Only");
                             dgFolder["c_syncInterval", i].ReadOnly = true;
                         }
 
@@ -892,7 +892,7 @@ namespace nordaren
                         // Folders already linked in residing are greyed, locked, and filled from
                         // the stored configuration. Their status becomes "Remove", which sends
                         // later clicks to the removal branch.
-                        if (Database.dataCount("residing", "WHERE folder_url = '" + remoteFolder.Replace("'", "''") + "' AND folder_type = " + folder.FolderType) > 0) {
+                        if (Database.dataCount("pair", "WHERE remotePath = '" + remoteFolder.Replace("'", "''") + "' AND folderType = " + folder.FolderType) > 0) {
                             dgFolder.Rows[i].DefaultCellStyle.SelectionForeColor = Color.Gainsboro;
                             dgFolder.Rows[i].DefaultCellStyle.SelectionBackColor = Color.DarkGray;
                             dgFolder.Rows[i].DefaultCellStyle.ForeColor = Color.Gainsboro;
@@ -901,7 +901,7 @@ namespace nordaren
                             dgFolder.Rows[i].Cells["remoteFolderStatus"].Value = Language.Translate("Remove");
                             dgFolder.Rows[i].ReadOnly = true;
 
-                            IDataReader folderConfig = Database.getData("residing", "LEFT JOIN non_destructive_config ON residing.folder_url = non_destructive_config.folder_url", "WHERE folder_url = '" + remoteFolder.Replace("'", "''") + "' LIMIT 1");
+                            IDataReader folderConfig = Database.getData("pair", "folderName AS local_folder, transferType AS transfer_type", "WHERE remotePath = '" + remoteFolder.Replace("'", "''") + "' LIMIT 1");
                             if (folderConfig.Read()) {
                                 DataGridViewComboBoxCell mycombocell = dgFolder["localFolder", i] as DataGridViewComboBoxCell;
 
@@ -921,22 +921,21 @@ namespace nordaren
                         }
                     }
                 }
-                // Address-book folders are always stored as type 3 with the single direction
-                // "Server > Client".
+                // Address-book folders are always stored as type 3.
                 if (txtCardDavBaseUrl.Text != "") {
                     foreach (Helper.DavFolder folder in Helper.RemoteFolders(txtUsername.Text, txtPassword.Text, txtCardDavBaseUrl.Text, 3)) {
                         i++;
 
-                        dgFolder.Rows.Add(3, HttpUtility.UrlDecode(folder.FolderURL), Language.Translate("Server > Client"), folder.FolderName, Language.Translate("Select"), "-- " + Language.Translate("Setup") + " --", Language.Translate("5 minutes"), Language.Translate("Not configured"), folder.ReadOnly);
+                        dgFolder.Rows.Add(3, HttpUtility.UrlDecode(folder.FolderURL), Language.Translate("Addressbook"), folder.FolderName, Language.Translate("Select"), "-- " + Language.Translate("Setup") + " --", Language.Translate("Two Way"), Language.Translate("Not configured"), folder.ReadOnly);
 
                         if (folder.ReadOnly == true) {
-                            dgFolder["c_syncInterval", i].Value = Language.Translate("Manual");
+                            dgFolder["c_syncInterval", i].Value = Language.Translate("Import Only");
                             dgFolder["c_syncInterval", i].ReadOnly = true;
                         }
 
                         string remoteFolder = Helper.EscapeRemoteFolder(dgFolder["localFolderType", i].Value.ToString());
 
-                        if (Database.dataCount("residing", "WHERE folder_url = '" + remoteFolder.Replace("'", "''") + "' AND remote_type = " + folder.FolderType) > 0) {
+                        if (Database.dataCount("pair", "WHERE remotePath = '" + remoteFolder.Replace("'", "''") + "' AND folderType = " + folder.FolderType) > 0) {
                             dgFolder.Rows[i].DefaultCellStyle.SelectionForeColor = Color.Gainsboro;
                             dgFolder.Rows[i].DefaultCellStyle.SelectionBackColor = Color.DarkGray;
                             dgFolder.Rows[i].DefaultCellStyle.ForeColor = Color.Gainsboro;
@@ -945,7 +944,7 @@ namespace nordaren
                             dgFolder.Rows[i].Cells["remoteFolderStatus"].Value = Language.Translate("Remove");
                             dgFolder.Rows[i].ReadOnly = true;
 
-                            IDataReader folderConfig = Database.getData("residing", "LEFT JOIN non_destructive_config ON residing.folder_url = non_destructive_config.folder_url", "WHERE folder_url = '" + remoteFolder.Replace("'", "''") + "' LIMIT 1");
+                            IDataReader folderConfig = Database.getData("pair", "folderName AS local_folder, transferType AS transfer_type", "WHERE remotePath = '" + remoteFolder.Replace("'", "''") + "' LIMIT 1");
                             if (folderConfig.Read()) {
                                 DataGridViewComboBoxCell mycombocell = dgFolder["localFolder", i] as DataGridViewComboBoxCell;
 
@@ -1020,7 +1019,7 @@ namespace nordaren
 
                                 ArrayList myarraylist = al;
                                 foreach (string item in Helper.LocalFolders(remote_type)) {
-                                    if (Database.dataCount("residing", "WHERE local_folder = '" + item.Replace("'", "''") + "' AND remote_type = " + remote_type) < 1) {
+                                    if (Database.dataCount("pair", "WHERE folderName = '" + item.Replace("'", "''") + "' AND folderType = " + remote_type) < 1) {
                                         int i = myarraylist.Add(item);
                                     }
                                 }
@@ -1041,7 +1040,7 @@ namespace nordaren
 
                         ArrayList myarraylist = al;
                         foreach (string item in Helper.LocalFolders(remote_type)) {
-                            if (Database.dataCount("residing", "WHERE local_folder = '" + item.Replace("'", "''") + "' AND remote_type = " + remote_type) < 1) {
+                            if (Database.dataCount("pair", "WHERE folderName = '" + item.Replace("'", "''") + "' AND folderType = " + remote_type) < 1) {
                                 int i = myarraylist.Add(item);
                             }
                         }
@@ -1049,17 +1048,17 @@ namespace nordaren
                         mycombocell.DataSource = myarraylist;
                     }
                     // Changing column 2 resets the chosen local folder, because the local list
-                    // depends on the remote type. Type 3 rows (address books) get only "Server >
-                    // Client". All others get "Bidirectional" or "Server < Client".
+                    // depends on the remote type. Type 3 rows (address books) get only "Addressbook".
+                    // All others get "Calendar" or "Tasks".
                     if (e.ColumnIndex == 2) {
                         dgFolder["localFolder", dgFolder.CurrentRow.Index].Value = "-- " + Language.Translate("Setup") + " --";
 
                         ArrayList al = new ArrayList();
                         if (dgFolder["remoteFolderType", e.RowIndex].Value.ToString() == "3") {
-                            int a2 = al.Add(Language.Translate("Server > Client"));
+                            int a2 = al.Add(Language.Translate("Addressbook"));
                         } else {
-                            int a1 = al.Add(Language.Translate("Bidirectional"));
-                            int a3 = al.Add(Language.Translate("Server < Client"));
+                            int a1 = al.Add(Language.Translate("Calendar"));
+                            int a3 = al.Add(Language.Translate("Tasks"));
                         }
                         cb.DataSource = al;
                     }
@@ -1071,8 +1070,8 @@ namespace nordaren
                         // Only the residing row is deleted; the server folder and its content
                         // stay. The row is then restyled and unlocked to look like a fresh "Not
                         // configured" row.
-                        string sql = "WHERE folder_url = '" + Helper.EscapeRemoteFolder(dgFolder["localFolderType", e.RowIndex].Value.ToString()).Replace("'", "''") + "' AND folder_type = " + Convert.ToInt32(dgFolder["remoteFolderType", e.RowIndex].Value.ToString());
-                        Database.deleteData("residing", sql);
+                        string sql = "WHERE remotePath = '" + Helper.EscapeRemoteFolder(dgFolder["localFolderType", e.RowIndex].Value.ToString()).Replace("'", "''") + "' AND folderType = " + Convert.ToInt32(dgFolder["remoteFolderType", e.RowIndex].Value.ToString());
+                        Database.deleteData("pair", sql);
 
                         dgFolder.Rows[e.RowIndex].DefaultCellStyle.SelectionForeColor = Color.Black;
                         dgFolder.Rows[e.RowIndex].DefaultCellStyle.SelectionBackColor = Color.White;
@@ -1092,10 +1091,10 @@ namespace nordaren
                         // Restores the same interval rule used when the row was first listed, read
                         // from the stored ReadOnly flag.
                         if ((bool)dgFolder.Rows[e.RowIndex].Cells["remoteFolderHidden"].Value) {
-                            dgFolder.Rows[e.RowIndex].Cells["c_syncInterval"].Value = Language.Translate("Manual");
+                            dgFolder.Rows[e.RowIndex].Cells["c_syncInterval"].Value = Language.Translate("Import Only");
                             dgFolder.Rows[e.RowIndex].Cells["c_syncInterval"].ReadOnly = true;
                         } else {
-                            dgFolder.Rows[e.RowIndex].Cells["c_syncInterval"].Value = Language.Translate("5 minutes");
+                            dgFolder.Rows[e.RowIndex].Cells["c_syncInterval"].Value = Language.Translate("Two Way");
                         }
 
                         // Clicks on headers carry a RowIndex of -1 and throw on Rows[-1]. Such
@@ -1208,9 +1207,9 @@ namespace nordaren
                         string folderName = Helper.EscapeRemoteFolder(dgFolder["localFolderType", i].Value.ToString());
                         int folderType = Helper.FolderTypeToID(dgFolder["c_transferType", i].Value.ToString());
 
-                        if (Database.dataCount("residing", "WHERE folder_url = '" + folderName.Replace("'", "''") + "' AND local_folder = '" + dgFolder["localFolder", i].Value.ToString().Replace("'", "''") + "' AND remote_type = " + folderType) < 1) {
-                            string sql1a = "residing";
-                            string sql1b = "(folder_url, local_folder, username, password, remote_type, transfer_type)";
+                        if (Database.dataCount("pair", "WHERE remotePath = '" + folderName.Replace("'", "''") + "' AND folderName = '" + dgFolder["localFolder", i].Value.ToString().Replace("'", "''") + "' AND folderType = " + folderType) < 1) {
+                            string sql1a = "pair";
+                            string sql1b = "folderName, remotePath, displayName, username, password, folderType, transferType";
                             string sql1c = "'" + dgFolder["localFolder", i].Value.ToString().Replace("'", "''") + "', '" + folderName.Replace("'", "''") + "', '" + dgFolder["remoteFolderName", i].Value.ToString().Replace("'", "''") + "', '" + txtUsername.Text.Replace("'", "''") + "', '" + Crypto.Encrypt(txtPassword.Text, GlobalVariable.CryptoPaswd).Replace("'", "''") + "', " + folderType + ", " + Helper.TransferTypeToID(dgFolder["c_syncInterval", i].Value.ToString());
                             Database.insertData(sql1a, sql1b, sql1c);
 

@@ -287,17 +287,17 @@ namespace nordaren
 				dataGridViewComboBoxColumn2.HeaderText = Language.Translate("Sync type");
 				dataGridViewComboBoxColumn2.Name = "clmnSyncType";
 				dataGridViewComboBoxColumn2.MaxDropDownItems = 3;
-				dataGridViewComboBoxColumn2.Items.Add(Language.Translate("None"));
-				dataGridViewComboBoxColumn2.Items.Add(Language.Translate("Local to remote"));
+				dataGridViewComboBoxColumn2.Items.Add(Language.Translate("Calendar"));
+				dataGridViewComboBoxColumn2.Items.Add(Language.Translate("Tasks"));
 				dataGridViewComboBoxColumn2.Items.Add(Language.Translate("Addressbook"));
 				DataGridViewComboBoxColumn dataGridViewComboBoxColumn3 = new DataGridViewComboBoxColumn();
 				dataGridViewComboBoxColumn3.HeaderText = Language.Translate("Periodicity");
 				dataGridViewComboBoxColumn3.Name = "clmnTransferType";
 				dataGridViewComboBoxColumn3.MaxDropDownItems = 5;
-				dataGridViewComboBoxColumn3.Items.Add(Language.Translate("Manual"));
-				dataGridViewComboBoxColumn3.Items.Add(Language.Translate("Minutely"));
-				dataGridViewComboBoxColumn3.Items.Add(Language.Translate("Hourly"));
-				dataGridViewComboBoxColumn3.Items.Add(Language.Translate("Daily"));
+				dataGridViewComboBoxColumn3.Items.Add(Language.Translate("Two Way"));
+				dataGridViewComboBoxColumn3.Items.Add(Language.Translate("Export Only"));
+				dataGridViewComboBoxColumn3.Items.Add(Language.Translate("Import Only"));
+				dataGridViewComboBoxColumn3.Items.Add(Language.Translate("Don't Transfer"));
 				DataGridViewButtonColumn dataGridViewButtonColumn = new DataGridViewButtonColumn();
 				dataGridViewButtonColumn.HeaderText = Language.Translate("Properties");
 				dataGridViewButtonColumn.Name = "clmnProperties";
@@ -356,19 +356,19 @@ namespace nordaren
 								current.FolderName,
 								Language.Translate("Create"),
 								"" + Language.Translate("Create new folder") + "",
-								Language.Translate("Hourly"),
+								Language.Translate("Two Way"),
 								Language.Translate("None"),
 								current.ReadOnly
 							});
-							// Read-only remote folders are limited to manual transfer.
+							// Read-only remote folders are limited to import.
 							if (current.ReadOnly)
 							{
-								dgFolder["clmnTransferType", rowIndex].Value = Language.Translate("Manual");
+								dgFolder["clmnTransferType", rowIndex].Value = Language.Translate("Import Only");
 								dgFolder["clmnTransferType", rowIndex].ReadOnly = true;
 							}
 							string text2 = Helper.EscapeRemoteFolder(dgFolder["clmnRemoteFolderURL", rowIndex].Value.ToString());
-							string text3 = "localpath";
-							string text4 = "WHERE remoteurl = '" + text2.Replace("'", "''") + "' AND remotetype = " + current.FolderType;
+							string text3 = "pair";
+							string text4 = "WHERE remotePath = '" + text2.Replace("'", "''") + "' AND folderType = " + current.FolderType;
 							if (Database.dataCount(text3, text4) > 0)
 							{
 								dgFolder.Rows[rowIndex].DefaultCellStyle.SelectionForeColor = Color.Gainsboro;
@@ -379,7 +379,7 @@ namespace nordaren
 								dgFolder.Rows[rowIndex].ReadOnly = true;
 								// This lookup matches on remoteurl only, so for a URL with several
 								// rows the first row read supplies the values.
-								IDataReader data = Database.getData("localpath", "transfertype, localurl, synctype", "WHERE remoteurl = '" + text2.Replace("'", "''") + "'");
+								IDataReader data = Database.getData("pair", "transferType AS transfertype, folderName AS localurl, transferType AS synctype", "WHERE remotePath = '" + text2.Replace("'", "''") + "'");
 								if (data.Read())
 								{
 									DataGridViewComboBoxCell dataGridViewComboBoxCell = dgFolder["clmnLocal", rowIndex] as DataGridViewComboBoxCell;
@@ -416,18 +416,18 @@ namespace nordaren
 								current2.FolderName,
 								Language.Translate("Create"),
 								"" + Language.Translate("Create new folder") + "",
-								Language.Translate("Hourly"),
+								Language.Translate("Two Way"),
 								Language.Translate("None"),
 								current2.ReadOnly
 							});
 							if (current2.ReadOnly)
 							{
-								dgFolder["clmnTransferType", rowIndex].Value = Language.Translate("Manual");
+								dgFolder["clmnTransferType", rowIndex].Value = Language.Translate("Import Only");
 								dgFolder["clmnTransferType", rowIndex].ReadOnly = true;
 							}
 							string text5 = Helper.EscapeRemoteFolder(dgFolder["clmnRemoteFolderURL", rowIndex].Value.ToString());
-							string text6 = "localpath";
-							string text7 = "WHERE remoteurl = '" + text5.Replace("'", "''") + "' AND remotetype = " + current2.FolderType;
+							string text6 = "pair";
+							string text7 = "WHERE remotePath = '" + text5.Replace("'", "''") + "' AND folderType = " + current2.FolderType;
 							if (Database.dataCount(text6, text7) > 0)
 							{
 								dgFolder.Rows[rowIndex].DefaultCellStyle.SelectionForeColor = Color.Gainsboro;
@@ -436,7 +436,7 @@ namespace nordaren
 								dgFolder.Rows[rowIndex].DefaultCellStyle.BackColor = Color.DarkGray;
 								dgFolder.Rows[rowIndex].Cells["clmnStatus"].Value = Language.Translate("Syncing");
 								dgFolder.Rows[rowIndex].ReadOnly = true;
-								IDataReader data2 = Database.getData("localpath", "transfertype, localurl, synctype", "WHERE remoteurl = '" + text5.Replace("'", "''") + "'");
+								IDataReader data2 = Database.getData("pair", "transferType AS transfertype, folderName AS localurl, transferType AS synctype", "WHERE remotePath = '" + text5.Replace("'", "''") + "'");
 								if (data2.Read())
 								{
 									DataGridViewComboBoxCell dataGridViewComboBoxCell2 = dgFolder[5, rowIndex] as DataGridViewComboBoxCell;
@@ -566,8 +566,8 @@ namespace nordaren
 								arrayList.Add("" + Language.Translate("Create new folder") + "");
 								foreach (string text in Helper.LocalFolders(folderType))
 								{
-									string text2 = "localpath";
-									string text3 = "WHERE localurl = '" + text.Replace("'", "''") + "' AND localtype = " + folderType;
+									string text2 = "pair";
+									string text3 = "WHERE folderName = '" + text.Replace("'", "''") + "' AND folderType = " + folderType;
 									if (Database.dataCount(text2, text3) < 1)
 									{
 										arrayList.Add(text);
@@ -586,8 +586,8 @@ namespace nordaren
 						arrayList2.Add("" + Language.Translate("Create new folder") + "");
 						foreach (string text4 in Helper.LocalFolders(folderType))
 						{
-							string text5 = "localpath";
-							string text6 = "WHERE localurl = '" + text4.Replace("'", "''") + "' AND localtype = " + folderType;
+							string text5 = "pair";
+							string text6 = "WHERE folderName = '" + text4.Replace("'", "''") + "' AND folderType = " + folderType;
 							if (Database.dataCount(text5, text6) < 1)
 							{
 								arrayList2.Add(text4);
@@ -613,8 +613,8 @@ namespace nordaren
 					DialogResult dialogResult3 = MessageBox.Show(Language.Translate("Do you want delete this resync?"), Language.Translate("Delete"), MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 					if (dialogResult3 == DialogResult.Yes)
 					{
-						string text8 = "localpath";
-						string text9 = "WHERE remoteurl = " + "'" + Helper.EscapeRemoteFolder(dgFolder["clmnRemoteFolderURL", e.RowIndex].Value.ToString()).Replace("'", "''") + "'" + " AND remotetype = " + Convert.ToInt32(dgFolder["clmnPK", e.RowIndex].Value.ToString());
+						string text8 = "pair";
+						string text9 = "WHERE remotePath = " + "'" + Helper.EscapeRemoteFolder(dgFolder["clmnRemoteFolderURL", e.RowIndex].Value.ToString()).Replace("'", "''") + "'" + " AND folderType = " + Convert.ToInt32(dgFolder["clmnPK", e.RowIndex].Value.ToString());
 						Database.deleteData(text8, text9);
 						dgFolder.Rows[e.RowIndex].DefaultCellStyle.SelectionForeColor = Color.Black;
 						dgFolder.Rows[e.RowIndex].DefaultCellStyle.SelectionBackColor = Color.White;
@@ -630,12 +630,12 @@ namespace nordaren
 						dgFolder.Rows[e.RowIndex].ReadOnly = false;
 						if ((bool)dgFolder.Rows[e.RowIndex].Cells["clmnReadOnly"].Value)
 						{
-							dgFolder.Rows[e.RowIndex].Cells["clmnTransferType"].Value = Language.Translate("Manual");
+							dgFolder.Rows[e.RowIndex].Cells["clmnTransferType"].Value = Language.Translate("Import Only");
 							dgFolder.Rows[e.RowIndex].Cells["clmnTransferType"].ReadOnly = true;
 						}
 						else
 						{
-							dgFolder.Rows[e.RowIndex].Cells["clmnTransferType"].Value = Language.Translate("Hourly");
+							dgFolder.Rows[e.RowIndex].Cells["clmnTransferType"].Value = Language.Translate("Two Way");
 						}
 						main.fMain.updateStatusBar();
 					}
@@ -1065,20 +1065,20 @@ namespace nordaren
 					{
 						string text2 = Helper.EscapeRemoteFolder(dgFolder["clmnRemoteFolderURL", i].Value.ToString());
 						int num = Helper.FolderTypeToID(dgFolder["clmnSyncType", i].Value.ToString());
-						string text3 = "localpath";
+						string text3 = "pair";
 						string text4 = string.Concat(new object[]
 						{
-							"WHERE remoteurl = '",
+							"WHERE remotePath = '",
 							text2.Replace("'", "''"),
-							"' AND localurl = '",
+							"' AND folderName = '",
 							dgFolder["clmnLocal", i].Value.ToString().Replace("'", "''"),
-							"' AND localtype = ",
+							"' AND folderType = ",
 							num
 						});
 						if (Database.dataCount(text3, text4) < 1)
 						{
-							string text5 = "localpath";
-							string text6 = "localurl, remoteurl, remote, username, password, localtype, synctype";
+							string text5 = "pair";
+							string text6 = "folderName, remotePath, displayName, username, password, folderType, transferType";
 							string text7 = string.Concat(new object[]
 							{
 								"'",

@@ -77,7 +77,9 @@ public partial class frmStartup : Form {
                 } catch { }
 
                 try {
-                    Directory.CreateDirectory(GlobalVariable.AppDataPath);
+                    // The data folder, with the InternalUse folder of the licence and remember me
+                    // files, must exist before the database file opens in it.
+                    Directory.CreateDirectory(Path.Combine(GlobalVariable.AppDataPath, "InternalUse"));
                     Database.dbo.Open();
                 } catch {
                     lblStatus.Text = "Database connection unstable !";

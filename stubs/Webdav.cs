@@ -63,7 +63,13 @@ namespace Independentsoft.Webdav
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
             request.Method = method;
             request.Credentials = session.Credentials;
-            request.PreAuthenticate = true;
+            // Basic credentials go with the first request, as DAV clients do, so that a request
+            // body is never sent twice.
+            NetworkCredential basic = session.Credentials == null ? null : session.Credentials.GetCredential(new Uri(url), "Basic");
+            if (basic != null)
+            {
+                request.Headers["Authorization"] = "Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes(basic.UserName + ":" + basic.Password));
+            }
             request.Timeout = Timeout;
             request.UserAgent = UserAgent;
             request.AllowAutoRedirect = false;

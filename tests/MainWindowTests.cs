@@ -42,9 +42,8 @@ namespace nordaren.Tests
         {
             frmMain window = main.fMain != null && !main.fMain.IsDisposed ? main.fMain : Session.OpenMain();
             ((RibbonButton)window.GetType().GetField(button).GetValue(window)).PerformClick();
-            Session.WaitFor(() => false, 2);
-
-            Assert.Contains(window.MdiChildren, f => f.GetType() == screen && f.Visible);
+            Assert.True(Session.WaitFor(() => window.MdiChildren.Any(f => f.GetType() == screen && f.Visible), 10), screen.Name + " did not open");
+            Session.WaitFor(() => false, 1);
             if (folderType != 0)
             {
                 Assert.Equal(folderType, GlobalVariable.FolderType);
