@@ -104,5 +104,58 @@ namespace nordaren.Tests
             Assert.Contains(messages, m => m.Contains("AutoSetup failed"));
             Assert.Equal(0, Database.dataCount("pair", null));
         }
+
+        static frmAdvancedConfiguration AdvancedToFolders(bool rememberMe, bool listFolders = true)
+        {
+            main.fMain.openForm<frmAdvancedConfiguration>(0, 0, false, true);
+            var form = (frmAdvancedConfiguration)main.fMain.MdiChildren.First(f => f is frmAdvancedConfiguration);
+            Assert.True(Session.WaitFor(() => form.cbxDavServer.Items.Count == 2, 10));
+            Assert.Equal("-- Custom --", form.cbxDavServer.Items[1].ToString());
+            form.cbxDavServer.SelectedIndex = 0;
+            Session.Handler(form, "btnNext_Click");
+            if (form.txtUsername.Text == "")
+            {
+                form.txtUsername.Text = Server.User;
+                form.txtPassword.Text = Server.Password;
+            }
+            Session.Field<CheckBox>(form, "chkRememberMe").Checked = rememberMe;
+            Session.Handler(form, "chkRememberMe_Click");
+            if (listFolders)
+            {
+                Session.Handler(form, "btnNext_Click");
+            }
+            return form;
+        }
+
+        [Fact]
+        public void AdvancedConfigurationListsTheProvidersFoldersAndSavesAPairing()
+        {
+            frmAdvancedConfiguration form = AdvancedToFolders(true);
+            var grid = Session.Field<DataGridView>(form, "dgFolder");
+            Assert.True(Session.WaitFor(() => grid.Rows.Count >= 4, 30), "no folders listed");
+            Session.WaitFor(() => false, 1);
+            DataGridViewRow todo = grid.Rows.Cast<DataGridViewRow>().Single(r => r.Cells["remoteFolderName"].Value.ToString() == "Todo");
+            Assert.Equal("Tasks", todo.Cells["c_transferType"].Value.ToString());
+            form.GetType().GetMethod("dgFolder_CellClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(form, new object[] { grid, new DataGridViewCellEventArgs(5, todo.Index) });
+            todo.Cells["localFolder"].Value = "Default";
+            todo.Cells["c_syncInterval"].Value = "Export Only";
+            Session.Handler(form, "btnSave_Click");
+            Assert.True(Session.WaitFor(() => Database.dataCount("pair", null) == 1, 20));
+            Session.WaitFor(() => false, 1);
+            Assert.Contains(Session.Messages(), m => m.Contains("Added the following folder"));
+
+            IDataReader pair = Database.getData("pair", "*", null);
+            Assert.True(pair.Read());
+            Assert.Equal("http://127.0.0.1:5232/alice/todo", pair["remotePath"].ToString());
+            Assert.Equal("Default", pair["folderName"].ToString());
+            Assert.Equal("Todo", pair["displayName"].ToString());
+            Assert.Equal("2", pair["folderType"].ToString());
+            Assert.Equal("1", pair["transferType"].ToString());
+
+            // Remember me keeps the details for the next visit.
+            form = AdvancedToFolders(false, false);
+            Assert.Equal(Server.User, form.txtUsername.Text);
+            Assert.Equal(Server.Password, form.txtPassword.Text);
+        }
     }
 }
