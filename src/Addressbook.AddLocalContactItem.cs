@@ -45,7 +45,7 @@ namespace nordaren
             }
             
             System.Threading.Thread.Sleep(100);
-            string NewContactName = Helper.GetStringItemProperty(remoteAddressCardVcf, "FN", true, null, null);
+            string NewContactName = Helper.GetStringItemProperty(remoteAddressCardVcf, "FN:", true, null, null);
             string email1 = Helper.GetStringItemProperty(remoteAddressCardVcf, "EMAIL", false, null, null);
             if (email1 != null && !email1.Contains("type1=[SMTP]"))
             {
@@ -95,13 +95,12 @@ namespace nordaren
             }
             catch (Exception Ex)
             {
-                // Even when the save fails, the row with this ETag as uid gets the name and folder
-                // id.
+                // Even when the save fails, the row with this ETag gets the name and folder id.
                 string upeName = GlobalVariable.TableItem;
-                string upeWhere = " WHERE [uid] = '" + remoteItemETag.Replace("'", "''") + "'";
-                string upeWhat = "[outlookID] = '" + NewContactName.Replace("'", "''") + "'" + ", [folderListID] = " + folderListID;
+                string upeWhere = " WHERE [eTag] = '" + remoteItemETag.Replace("'", "''") + "'";
+                string upeWhat = "[eEntryID] = '" + NewContactName.Replace("'", "''") + "'" + ", [folderID] = " + folderListID;
 
-                Database.updateData(upeName, upeWhere, upeWhat);
+                Database.updateData(upeName, upeWhat, upeWhere);
 
                 log = log + "[AddLocalContact]" + "  ERROR on newContact.Save. " + Environment.NewLine + Ex.Message + Environment.NewLine;
 
@@ -131,22 +130,22 @@ namespace nordaren
 
             // If a row already has this name and folder, it is updated. Otherwise a new row is
             // inserted.
-            if (Database.dataCount(GlobalVariable.TableItem, "[outlookID] = '" + NewContactName.Replace("'", "''") + "'" + ", [folderListID] = " + folderListID) > 0)
+            if (Database.dataCount(GlobalVariable.TableItem, "[eEntryID] = '" + NewContactName.Replace("'", "''") + "'" + " AND [folderID] = " + folderListID) > 0)
             {
                 string upeName = GlobalVariable.TableItem;
-                // Only a non-folder row whose uid and lastMod both match is updated.
-                string upeWhere = " WHERE [uid] = '" + remoteItemETag.Replace("'", "''") + "' AND [lastMod] = '" + localItemTimeUtc + "'" + " AND [isFolder] = 0";
-                string upeWhat = "[outlookID] = '" + NewContactName.Replace("'", "''") + "'" + ", [folderListID] = " + folderListID;
+                // The row of this name and folder takes the new ETag and modification time.
+                string upeWhere = " WHERE [eEntryID] = '" + NewContactName.Replace("'", "''") + "' AND [folderID] = " + folderListID;
+                string upeWhat = "[eTag] = '" + remoteItemETag.Replace("'", "''") + "'" + ", [lastModified] = '" + localItemTimeUtc + "'";
 
-                Database.updateData(upeName, upeWhere, upeWhat);
+                Database.updateData(upeName, upeWhat, upeWhere);
             }
             else
             {
                 string icdName = GlobalVariable.TableItem;
-                string icdData = "[outlookID]" + ", " + "[uid]" + ", " + "[lastMod]" + ", " + "[folderListID]" + ", " + "[iFilePath]" + ", " + "[isFolder]";
+                string icdData = "[eEntryID]" + ", " + "[eTag]" + ", " + "[lastModified]" + ", " + "[folderID]" + ", " + "[eURLName]" + ", " + "[folderType]";
                 // lastMod is stored as DateTime.ToString text, so its format follows the current
                 // culture.
-                string icdValue = "'" + NewContactName.Replace("'", "''") + "'" + ", " + "'" + remoteItemETag.Replace("'", "''") + "'" + ", " + "'" + localItemTimeUtc + "'" + ", " + folderListID + ", " + "'" + remoteItemFilename.Replace("'", "''") + "'" + ", " + 0;
+                string icdValue = "'" + NewContactName.Replace("'", "''") + "'" + ", " + "'" + remoteItemETag.Replace("'", "''") + "'" + ", " + "'" + localItemTimeUtc + "'" + ", " + folderListID + ", " + "'" + remoteItemFilename.Replace("'", "''") + "'" + ", " + 3;
 
                 Database.insertData(icdName, icdData, icdValue);
             }

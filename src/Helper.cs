@@ -42,9 +42,9 @@ namespace nordaren {
                     fileContent = fileContent.Replace(" ", string.Empty);
                 }
 
-                // The text is split at every colon, not at line ends, so "A:B:C" gives "A", "B",
-                // "C". Only text with no colon at all is split at spaces instead.
-                string[] bih = { ":" };
+                // The text is split at line ends, so each property is matched at the start of its
+                // line. Only text of a single line is split at spaces instead.
+                string[] bih = { "\r\n", "\n" };
                 string[] colon = { " " };
                 string[] lines = fileContent.Split(bih, System.StringSplitOptions.None);
 
@@ -91,7 +91,7 @@ namespace nordaren {
                     fileContent = fileContent.Replace(" ", string.Empty);
                 }
 
-                string[] bih = { ":" };
+                string[] bih = { "\r\n", "\n" };
                 string[] colon = { " " };
                 string[] lines = fileContent.Split(bih, System.StringSplitOptions.None);
 
@@ -131,7 +131,7 @@ namespace nordaren {
                 string result = null;
                 string overflow = GlobalVariable.NewStringSpaceOverflow;
 
-                string[] bih = { ":" };
+                string[] bih = { "\r\n", "\n" };
                 string[] colon = { " " };
                 string[] lines = content.Split(bih, System.StringSplitOptions.None);
 
@@ -178,7 +178,7 @@ namespace nordaren {
                 string result = null;
                 string overflow = GlobalVariable.NewStringSpaceOverflow;
 
-                string[] bih = { ":" };
+                string[] bih = { "\r\n", "\n" };
                 string[] colon = { " " };
                 string[] lines = content.Split(bih, System.StringSplitOptions.None);
 
@@ -240,7 +240,7 @@ namespace nordaren {
                     }
                 }
 
-                string[] bih = { ":" };
+                string[] bih = { "\r\n", "\n" };
                 string[] colon = { " " };
                 string[] lines = content.Split(bih, System.StringSplitOptions.None);
 
@@ -295,7 +295,7 @@ namespace nordaren {
                     }
                 }
 
-                string[] bih = { ":" };
+                string[] bih = { "\r\n", "\n" };
                 string[] colon = { " " };
                 string[] lines = content.Split(bih, System.StringSplitOptions.None);
 

@@ -63,7 +63,7 @@ namespace nordaren
 					}
 					// Ordered by id. Each pair has its own try, so one failing pair does not stop
 					// the rest.
-					IDataReader data = Database.getData("pair", "status", "activeStatus=1 ORDER BY id");
+					IDataReader data = Database.getData("pair", "*", "activeStatus=1 ORDER BY id");
 					while (data.Read())
 					{
 						try
@@ -76,7 +76,7 @@ namespace nordaren
 							// Set before anything else that can throw, so the pair-level catch can
 							// stamp endTime for this pair.
 							Sync.activeFolderID = Convert.ToInt32(data["id"].ToString());
-							Database.updateData("pair", "startTime", "id=" + Sync.activeFolderID);
+							Database.updateData("pair", "startTime = CURRENT_TIMESTAMP", "id=" + Sync.activeFolderID);
 							// The stored password is encrypted and is decrypted with
 							// GlobalVariable.CryptoPaswd.
 							NetworkCredential credentials = new NetworkCredential(data["username"].ToString(), Crypto.Decrypt(data["password"].ToString(), GlobalVariable.CryptoPaswd));
@@ -116,7 +116,7 @@ namespace nordaren
 								// Exists throws, the pair is skipped without stamping endTime.
 								if (!resource.Exists(data["remotePath"].ToString()))
 								{
-									Database.updateData("pair", "endTime", "id=" + Sync.activeFolderID);
+									Database.updateData("pair", "endTime = CURRENT_TIMESTAMP", "id=" + Sync.activeFolderID);
 									Sync.log = Sync.log + "Remote collection ~ " + data["remotePath"].ToString() + " does not exist." + Environment.NewLine;
 									continue;
 								}
@@ -252,13 +252,13 @@ namespace nordaren
 							// in the download loop.
 							for (int i = 0; i < resourceInfo.Length; i++)
 							{
-								if (Uri.EscapeDataString(resourceInfo[i].Address.Substring(resourceInfo[i].Address.LastIndexOf('.') + 1, resourceInfo[i].Address.Length - resourceInfo[i].Address.LastIndexOf('.') - 1)) != "")
+								if (Uri.EscapeDataString(resourceInfo[i].Address.Substring(resourceInfo[i].Address.LastIndexOf('/') + 1, resourceInfo[i].Address.Length - resourceInfo[i].Address.LastIndexOf('/') - 1)) != "")
 								{
 									Sync.log = string.Concat(new string[]
 									{
 										Sync.log,
 										"Remote Resource ~ ",
-										Uri.EscapeDataString(resourceInfo[i].Address.Substring(resourceInfo[i].Address.LastIndexOf('.') + 1, resourceInfo[i].Address.Length - resourceInfo[i].Address.LastIndexOf('.') - 1)),
+										Uri.EscapeDataString(resourceInfo[i].Address.Substring(resourceInfo[i].Address.LastIndexOf('/') + 1, resourceInfo[i].Address.Length - resourceInfo[i].Address.LastIndexOf('/') - 1)),
 										Environment.NewLine
 									});
 								}
@@ -268,22 +268,22 @@ namespace nordaren
 							// acted on, and a row is deleted only after its local item is deleted.
 							if (data["transferType"].ToString() == "2")
 							{
-								IDataReader items = Database.getData("Item", "folderID, eURLName, eTag, folderType", "folderID=" + data["id"].ToString());
+								IDataReader items = Database.getData("Item", "id, folderID, eEntryID, eURLName, eTag, folderType", "folderID=" + data["id"].ToString());
 								while (items.Read())
 								{
 									Sync.ResourceMatch match = new Sync.ResourceMatch();
-									// The address is built with a backslash separator and
-									// unescaped before being matched against each listed resource.
-									match.address = Uri.UnescapeDataString(data["remotePath"].ToString() + '\\' + items["eURLName"].ToString());
+									// The address is built with a '/' separator and unescaped
+									// before being matched against each listed resource.
+									match.address = Uri.UnescapeDataString(data["remotePath"].ToString() + '/' + items["eURLName"].ToString());
 									bool found = Array.Exists<ResourceInfo>(resourceInfo, new Predicate<ResourceInfo>(match.IsMatch));
 									if (!found)
 									{
 										if (items["folderType"].ToString() == "2")
 										{
 											Sync.log = Sync.log + "Deleting local Outlook item ~ " + Environment.NewLine;
-											if (rdoItems.Find("[" + items["eEntryID"] + "]") != null)
+											if (rdoItems.Find("[ReceivedByName] = " + Sync.QuoteSqlText(items["eEntryID"].ToString())) != null)
 											{
-												RDOMail rDOMail = rdoItems.Find("[" + items["eEntryID"] + "]");
+												RDOMail rDOMail = rdoItems.Find("[ReceivedByName] = " + Sync.QuoteSqlText(items["eEntryID"].ToString()));
 												try
 												{
 													rDOMail.Delete(Type.Missing);
@@ -316,9 +316,9 @@ namespace nordaren
 								try
 								{
 									Sync.checkLogSize();
-									// A resource whose text after the last '.' is empty is
+									// A resource whose text after the last '/' is empty is
 									// skipped. It does not advance syncCount or itemIndex.
-									if (Uri.EscapeDataString(resourceInfo[j].Address.Substring(resourceInfo[j].Address.LastIndexOf('.') + 1, resourceInfo[j].Address.Length - resourceInfo[j].Address.LastIndexOf('.') - 1)) == "")
+									if (Uri.EscapeDataString(resourceInfo[j].Address.Substring(resourceInfo[j].Address.LastIndexOf('/') + 1, resourceInfo[j].Address.Length - resourceInfo[j].Address.LastIndexOf('/') - 1)) == "")
 									{
 										continue;
 									}
@@ -330,12 +330,12 @@ namespace nordaren
 									statusLabel.Text = count.ToString() + " / " + resourceInfo.Length.ToString();
 									Sync.log = Sync.log + Environment.NewLine + "Start download ~ [SyncToOutlook]" + Environment.NewLine;
 									itemIndex++;
-									// The URL is decoded, then the text after its last '.' is
+									// The URL is decoded, then the text after its last '/' is
 									// escaped again and put back. The escaped form, fileName, is
 									// the eURLName key in the database.
 									string resourceUrl = HttpUtility.UrlDecode(resourceInfo[j].Address);
-									string fileName = Uri.EscapeDataString(resourceUrl.Substring(resourceUrl.LastIndexOf('.') + 1, resourceUrl.Length - resourceUrl.LastIndexOf('.') - 1));
-									resourceUrl = resourceUrl.Replace(resourceUrl.Substring(resourceUrl.LastIndexOf('.') + 1, resourceUrl.Length - resourceUrl.LastIndexOf('.') - 1), fileName);
+									string fileName = Uri.EscapeDataString(resourceUrl.Substring(resourceUrl.LastIndexOf('/') + 1, resourceUrl.Length - resourceUrl.LastIndexOf('/') - 1));
+									resourceUrl = resourceUrl.Replace(resourceUrl.Substring(resourceUrl.LastIndexOf('/') + 1, resourceUrl.Length - resourceUrl.LastIndexOf('/') - 1), fileName);
 									string etag = null;
 									try
 									{
@@ -482,7 +482,7 @@ namespace nordaren
 										// The database row exists but its local item is gone. For
 										// task rows (folderType "2") the deletion is carried to
 										// the server. Other types fall through to the ETag check.
-										if (rdoItems.Find("[" + entryID + "]") == null)
+										if (rdoItems.Find("[ReceivedByName] = " + Sync.QuoteSqlText(entryID)) == null)
 										{
 											if (itemData["folderType"].ToString() == "2")
 											{
@@ -644,7 +644,7 @@ namespace nordaren
 							// there is no row to stamp.
 							if (Sync.activeFolderID != 0)
 							{
-								Database.updateData("pair", "endTime", "id=" + Sync.activeFolderID);
+								Database.updateData("pair", "endTime = CURRENT_TIMESTAMP", "id=" + Sync.activeFolderID);
 							}
 							string errorDetails = Environment.NewLine + ex15.Message + Environment.NewLine + ex15.StackTrace + Environment.NewLine + ex15.Source;
 							Logging.errorLog(string.Concat(new string[]

@@ -38,7 +38,7 @@ namespace nordaren
 
             Thread.Sleep(100);
 
-            String uid = Helper.GetStringItemProperty(remoteItemContent, "UID:(?<X>.*)", true, null, null);
+            String uid = Helper.GetStringItemProperty(remoteItemContent, "UID:", true, null, null);
 
             RDOAppointmentItem createdItem = (RDOAppointmentItem)localFolder.Items.Add(rdoItemType.olAppointmentItem);
 
@@ -84,7 +84,7 @@ namespace nordaren
             }
             catch (Exception ex)
             {
-                Database.updateData("Calendar", "[Caution] Save local item failed: remoteItemETag=" + remoteItemETag.Replace("'", "''") + "'", "WHERE ReceivedByName='" + uid.Replace("'", "''") + "' AND FolderListID=" + folderListID);
+                Database.updateData("Item", "eTag='" + remoteItemETag.Replace("'", "''") + "'", "WHERE eEntryID='" + uid.Replace("'", "''") + "' AND folderID=" + folderListID);
 
                 log += "[Caution] Save remote calendar item exception." + Environment.NewLine + ex.Message + Environment.NewLine;
 
@@ -106,13 +106,13 @@ namespace nordaren
             
             log += "[UTC] " + UTCTime.ToString() + "." + Environment.NewLine;
 
-            if (Database.dataCount("Calendar", "WHERE ReceivedByName='" + uid.Replace("'", "''") + "' AND FolderListID=" + folderListID) > 0)
+            if (Database.dataCount("Item", "WHERE eEntryID='" + uid.Replace("'", "''") + "' AND folderID=" + folderListID) > 0)
             {
-                Database.updateData("Calendar", "[remoteItemETag]='" + remoteItemETag.Replace("'", "''") + "'" + ",[localItemLastModificationTime]=" + "'" + UTCTime + "'", "WHERE ReceivedByName='" + uid.Replace("'", "''") + "' AND FolderListID=" + folderListID);
+                Database.updateData("Item", "[eTag]='" + remoteItemETag.Replace("'", "''") + "'" + ",[lastModified]=" + "'" + UTCTime + "'" + ",[eURLName]='" + remoteItemFilename.Replace("'", "''") + "'", "WHERE eEntryID='" + uid.Replace("'", "''") + "' AND folderID=" + folderListID);
             }
             else
             {
-                Database.insertData("Calendar", "(FolderID,remoteItemETag,localItemLastModificationTime,FolderListID,remoteFilename,localItemEntryID)", "'" + uid.Replace("'", "''") + "','" + remoteItemETag.Replace("'", "''") + "','" + UTCTime + "'," + folderListID + ",'" + remoteItemFilename.Replace("'", "''") + "',null");
+                Database.insertData("Item", "eEntryID,eTag,lastModified,folderID,eURLName,folderType", "'" + uid.Replace("'", "''") + "','" + remoteItemETag.Replace("'", "''") + "','" + UTCTime + "'," + folderListID + ",'" + remoteItemFilename.Replace("'", "''") + "',1");
             }
 
             log += "[Update] Update local calendar database." + Environment.NewLine;

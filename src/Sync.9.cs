@@ -15,7 +15,7 @@ namespace nordaren
             if ((System.Text.Encoding.Unicode.GetByteCount(log) / 1024) >= 800)
             {
                 Logging.systemLog(log);
-                log = null;
+                log = "";
             }
         }
 

@@ -35,10 +35,10 @@ namespace nordaren
 
                     Logging.deleteOldLogFiles(-30);
 
-                    IDataReader syncData = Database.getData("config", "value", null);
+                    IDataReader syncData = Database.getData("config", "debug, enable_event_reminder", null);
                     Boolean _r = syncData.Read();
-                    enableDebug = (syncData["value"].ToString() == "1") ? true : false;
-                    enableEventReminder = (syncData["value"].ToString() == "1") ? true : false; 
+                    enableDebug = (syncData["debug"].ToString() == "1") ? true : false;
+                    enableEventReminder = (syncData["enable_event_reminder"].ToString() == "1") ? true : false; 
                 }
                 catch 
                 {
@@ -63,6 +63,11 @@ namespace nordaren
                     // exit.
                     thread.IsBackground = true;
                     thread.Start();
+                }
+                else
+                {
+                    // No sync runs, so the status returns to inactive at once.
+                    main.fMain.StoppedSync();
                 }
             }
             catch

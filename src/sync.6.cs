@@ -40,13 +40,13 @@ namespace nordaren
             }
 
             System.Threading.Thread.Sleep(100);
-            string remoteItemUID = Helper.GetStringItemProperty(content, "UID", true, null, null);
+            string remoteItemUID = Helper.GetStringItemProperty(content, "UID:", true, null, null);
             RDOTaskItem newTask = (RDOTaskItem)localFolder.Items.Add(rdoItemType.olTaskItem);
-            // A local item whose EntryID equals the remote UID counts as a clash and is deleted.
-            // Single quotes are doubled so the UID stays one filter string literal.
-            if (localItems.Find("[EntryID] = '" + remoteItemUID.Replace("'", "''") + "'") != null)
+            // A local item keyed by the remote UID is the earlier copy and is deleted. Single
+            // quotes are doubled so the UID stays one filter string literal.
+            if (localItems.Find("[ReceivedByName] = '" + remoteItemUID.Replace("'", "''") + "'") != null)
             {
-                ((RDOMail)localItems.Find("[EntryID] = '" + remoteItemUID.Replace("'", "''") + "'")).Delete();
+                ((RDOMail)localItems.Find("[ReceivedByName] = '" + remoteItemUID.Replace("'", "''") + "'")).Delete();
                 log = log + "Sync Error:Local task exists" + Environment.NewLine;
                 System.Threading.Thread.Sleep(100);
             }
@@ -90,7 +90,7 @@ namespace nordaren
             }
             catch (Exception ex)
             {
-                Database.updateData("tasks", "[etag] = '" + remoteItemETag.Replace("'", "''") + "'", "[uid] = '" + remoteItemUID.Replace("'", "''") + "' and [list_id] = " + folderListID);
+                Database.updateData("Item", "[eTag] = '" + remoteItemETag.Replace("'", "''") + "'", "[eEntryID] = '" + remoteItemUID.Replace("'", "''") + "' and [folderID] = " + folderListID);
                 log = log
                     + "Save error" + Environment.NewLine
                     + ex.Message + Environment.NewLine;
@@ -104,22 +104,22 @@ namespace nordaren
                 File.Delete(index + Path.GetExtension(remoteItemFilename));
                 log = log + "Deletion Tmep Event File" + Environment.NewLine;
             }
-            var lastModified = localItems.Find("[EntryID] = '" + remoteItemUID.Replace("'", "''") + "'").LastModificationTime;
+            var lastModified = localItems.Find("[ReceivedByName] = '" + remoteItemUID.Replace("'", "''") + "'").LastModificationTime;
             // Drops milliseconds before converting to UTC, so 10:15:30.750 local becomes
             // 10:15:30.000 and then UTC.
             lastModified = lastModified.AddMilliseconds(-lastModified.Millisecond).ToUniversalTime();
             log = log + "Last Updated is " + lastModified.ToString() + " to file" + Environment.NewLine;
             // Updates the existing row for this UID and list if there is one, otherwise inserts a
-            // new row; both paths set updated to 0.
-            if (Database.dataCount("tasks", "[uid] = '" + remoteItemUID.Replace("'", "''") + "' and [list_id] = " + folderListID) > 0)
+            // new row.
+            if (Database.dataCount("Item", "[eEntryID] = '" + remoteItemUID.Replace("'", "''") + "' and [folderID] = " + folderListID) > 0)
             {
-                Database.updateData("tasks", "[etag] = '" + remoteItemETag.Replace("'", "''") + "',[responding]=" + lastModified + ",[updated] = 0", "[uid] = '" + remoteItemUID.Replace("'", "''") + "' "
-      + "and [list_id] = " + folderListID);
+                Database.updateData("Item", "[eTag] = '" + remoteItemETag.Replace("'", "''") + "',[lastModified]='" + lastModified + "',[folderType] = 2", "[eEntryID] = '" + remoteItemUID.Replace("'", "''") + "' "
+      + "and [folderID] = " + folderListID);
             }
             else
             {
-                Database.insertData("tasks", ",[subject],[responding],[edited],[list_id],[filename],[updated]", "'" + remoteItemUID.Replace("'", "''") + "','" + remoteItemETag.Replace("'", "''") + "'," + lastModified + ","
-        + folderListID + "," + "'" + remoteItemFilename.Replace("'", "''") + "',0");
+                Database.insertData("Item", "[eEntryID],[eTag],[lastModified],[folderID],[eURLName],[folderType]", "'" + remoteItemUID.Replace("'", "''") + "','" + remoteItemETag.Replace("'", "''") + "','" + lastModified + "',"
+        + folderListID + "," + "'" + remoteItemFilename.Replace("'", "''") + "',2");
             }
             log = log + "Update Database Successd" + Environment.NewLine;
             log = log + "$" + Environment.NewLine;
