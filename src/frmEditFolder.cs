@@ -44,12 +44,12 @@ namespace nordaren
 
                 // The order of these four Add calls defines the transfer_type values saved by
                 // UpdateFolder. Inserting or reordering entries changes what existing rows mean.
-                int tiType = cbTransferType.Items.Add(Language.Translate("Flersidedokumenter"));
-                int tiBatch = cbTransferType.Items.Add(Language.Translate("Batch (Två filer I.CAL/E1 og I.CAL/E2)"));
-                int tiICalOneFile = cbTransferType.Items.Add(Language.Translate("I.CAL/E1 (Én fil)"));
-                int tiHtmlCustomIcalFieldsIndex = cbTransferType.Items.Add(Language.Translate("I.CAL/E1 med html-redigerbare felter"));
+                int tiType = cbTransferType.Items.Add(Language.Translate("Two Way"));
+                int tiBatch = cbTransferType.Items.Add(Language.Translate("Export Only"));
+                int tiICalOneFile = cbTransferType.Items.Add(Language.Translate("Import Only"));
+                int tiHtmlCustomIcalFieldsIndex = cbTransferType.Items.Add(Language.Translate("Don't Transfer"));
 
-                IDataReader reader = Database.getData("local", "*", "WHERE id = " + GlobalVariable.FolderID);
+                IDataReader reader = Database.getData("pair", "folderName AS local_path, remotePath AS remote_url, displayName AS remote_displayname, username AS remote_username, password AS remote_password, transferType AS transfer_type", "WHERE id = " + GlobalVariable.FolderID);
                 reader.Read();
 
                 cbLocalFolder.Text = reader["local_path"].ToString();
@@ -139,10 +139,10 @@ namespace nordaren
 
             foreach (string folder in Helper.LocalFolders(GlobalVariable.FolderType))
             {
-                string command = "local";
+                string command = "pair";
                 // Only other accounts of the same type are counted, because of the id filter. This
                 // account's own folder stays in the list, so LoadApp can still select it.
-                string condition = "SELECT * FROM folders WHERE local_path = '" + folder.Replace("'", "''") + "' AND type = " + GlobalVariable.FolderType + " AND id != " + GlobalVariable.FolderID;
+                string condition = "WHERE folderName = '" + folder.Replace("'", "''") + "' AND folderType = " + GlobalVariable.FolderType + " AND id != " + GlobalVariable.FolderID;
 
                 if (Database.dataCount(command, condition) < 1)
                 {
@@ -181,10 +181,10 @@ namespace nordaren
                 DialogResult result = MessageBox.Show(Language.Translate("Indtast den eksterne kalender kodeord."), Language.Translate("Information"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             else {
-                string command = "local";
+                string command = "pair";
                 // Refuses a second account with the same local folder, remote URL and type. Two
                 // such rows would sync the same pair twice.
-                string condition = "SELECT * FROM folders WHERE local_path = '" + cbLocalFolder.Text.Replace("'", "''") + "' AND remote_url = '" + txtRemoteUrl.Text.Replace("'", "''") + "' AND type = " + GlobalVariable.FolderType + " AND id != " + GlobalVariable.FolderID;
+                string condition = "WHERE folderName = '" + cbLocalFolder.Text.Replace("'", "''") + "' AND remotePath = '" + txtRemoteUrl.Text.Replace("'", "''") + "' AND folderType = " + GlobalVariable.FolderType + " AND id != " + GlobalVariable.FolderID;
 
                 if (Database.dataCount(command, condition) > 0)
                 {
@@ -198,11 +198,11 @@ namespace nordaren
                         txtRemoteUrl.Text = txtRemoteUrl.Text.Remove(txtRemoteUrl.Text.Length - 1);
                     }
 
-                    string command2 = "local";
+                    string command2 = "pair";
                     // The password is encrypted with the same key LoadApp decrypts with.
                     // Apostrophes are doubled so they stay inside the SQL string literals.
                     // transfer_type is saved as the list index.
-                    string condition2 = "UPDATE folders SET local_path = '" + cbLocalFolder.Text.Replace("'", "''") + "', remote_url = '" + txtRemoteUrl.Text.Replace("'", "''") + "', remote_displayname = '" + txtRemoteDisplayName.Text.Replace("'", "''") + "', remote_username = '" + txtUsername.Text.Replace("'", "''") + "', remote_password = '" + Crypto.Encrypt(txtPassword.Text, GlobalVariable.CryptoPaswd).Replace("'", "''") + "', transfer_type = '" + cbTransferType.SelectedIndex + "'";
+                    string condition2 = "folderName = '" + cbLocalFolder.Text.Replace("'", "''") + "', remotePath = '" + txtRemoteUrl.Text.Replace("'", "''") + "', displayName = '" + txtRemoteDisplayName.Text.Replace("'", "''") + "', username = '" + txtUsername.Text.Replace("'", "''") + "', password = '" + Crypto.Encrypt(txtPassword.Text, GlobalVariable.CryptoPaswd).Replace("'", "''") + "', transferType = '" + cbTransferType.SelectedIndex + "'";
                     Database.updateData(command2, condition2, "WHERE id = " + GlobalVariable.FolderID);
 
                     DialogResult result = MessageBox.Show(updatedMessage, Language.Translate("Meddelelse"), MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -274,13 +274,13 @@ namespace nordaren
             {
                 if (confirmed == DialogResult.Yes)
                 {
-                    IDataReader reader = Database.getData("local", "*", "WHERE id = " + GlobalVariable.FolderID);
+                    IDataReader reader = Database.getData("pair", "folderName AS local_path, remotePath AS remote_url, displayName AS remote_displayname, username AS remote_username, password AS remote_password, transferType AS transfer_type", "WHERE id = " + GlobalVariable.FolderID);
                     reader.Read();
                     
                     // The account row is deleted first, then every row whose folder_id points to
                     // it.
-                    Database.deleteData("local", "WHERE id = " + GlobalVariable.FolderID);
-                    Database.deleteData("local", "WHERE folder_id = " + GlobalVariable.FolderID);
+                    Database.deleteData("pair", "WHERE id = " + GlobalVariable.FolderID);
+                    Database.deleteData("Item", "WHERE folderID = " + GlobalVariable.FolderID);
 
                     main.fMain.updateStatusBar();
                     main.fMain.openForm<frmFolders>(0, 0, false, true);
@@ -348,7 +348,7 @@ namespace nordaren
         {
             try {
 
-                IDataReader reader = Database.getData("local", "*", "WHERE id = " + GlobalVariable.FolderID);
+                IDataReader reader = Database.getData("pair", "folderName AS local_path, remotePath AS remote_url, displayName AS remote_displayname, username AS remote_username, password AS remote_password, transferType AS transfer_type", "WHERE id = " + GlobalVariable.FolderID);
                 reader.Read();
 
                 NetworkCredential networkCredential = new NetworkCredential(reader["remote_username"].ToString(), Crypto.Decrypt(reader["remote_password"].ToString(), GlobalVariable.CryptoPaswd));
@@ -388,7 +388,7 @@ namespace nordaren
                 // only.
                 webdavResource.UserAgent = GlobalVariable.ProductName;
 
-                webdavResource.Upload(Path.Combine(reader["remote_url"].ToString(), Path.GetFileName(ofdImportToServer.FileName)), ofdImportToServer.FileName);
+                webdavResource.Upload(reader["remote_url"].ToString() + "/" + Path.GetFileName(ofdImportToServer.FileName), ofdImportToServer.FileName);
 
                 // Cleared so later requests on this resource do not carry the upload content type.
                 webdavResource.ContentType = null;
@@ -426,7 +426,7 @@ namespace nordaren
         {
             try
             {
-                IDataReader reader = Database.getData("local", "*", "WHERE id = " + GlobalVariable.FolderID);
+                IDataReader reader = Database.getData("pair", "folderName AS local_path, remotePath AS remote_url, displayName AS remote_displayname, username AS remote_username, password AS remote_password, transferType AS transfer_type", "WHERE id = " + GlobalVariable.FolderID);
                 reader.Read();
 
                 Redemption.RDOSession rdoSession = new Redemption.RDOSession();

@@ -146,10 +146,10 @@ namespace nordaren
                             }
                         }
                     }));
-                // The type column can be removed only after the loop above has read it. Removing
-                // it from the bound table also drops its grid column.
-                dtFolder.Columns.Remove(AuxiliaryColumn);
-                dtFolder.Columns.Remove(TypeColumn);
+                // The type columns are hidden only after the loop above has read them. (Removing
+                // them from the bound table leaves Mono's grid painting columns that are gone.)
+                dgFolder.Columns[AuxiliaryColumn].Visible = false;
+                dgFolder.Columns[TypeColumn].Visible = false;
                 dgFolder.Visible = true;
             }
             catch
@@ -355,7 +355,7 @@ namespace nordaren
                         // This replaces the name/version agent set above. Only the product name is
                         // sent with the upload.
                         wdResource.UserAgent = GlobalVariable.ProductName;
-                        wdResource.Upload(Path.Combine(dr[UrlColumn].ToString(), Path.GetFileName(ofdImportToServer.FileName)), ofdImportToServer.FileName);
+                        wdResource.Upload(dr[UrlColumn].ToString() + PathSeparator + Path.GetFileName(ofdImportToServer.FileName), ofdImportToServer.FileName);
                         wdResource.ContentType = null;
                         // Created (201) for a new resource and NoContent (204) for an overwrite
                         // count as success. Any other status throws into the catch below.
@@ -448,7 +448,7 @@ namespace nordaren
                     mimetype = ContactReportType;
                     xmlBody = ContactReportBody;
                 }
-                string response = Http.Request(dr[UserNameColumn].ToString(), dr[PasswordColumn].ToString(), dr[UrlColumn].ToString(), xmlBody, null, mimetype, ReportMethod, false);
+                string response = Http.Request(dr[UserNameColumn].ToString(), Crypto.Decrypt(dr[PasswordColumn].ToString(), GlobalVariable.CryptoPaswd), dr[UrlColumn].ToString(), ReportMethod, mimetype, xmlBody, Http.Depth.One, false);
                 // Each entry's key is used as the file name and its value as the file content.
                 var remoteItems = Helper.RemoteItemPropertyListFromXml(response, GlobalVariable.FolderType);
                 // The loop runs on the UI thread, so the progress bar and fbdDownload are touched

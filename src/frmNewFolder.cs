@@ -278,7 +278,7 @@ namespace nordaren
         private void TestConnection()
         {
             Thread.CurrentThread.IsBackground = true;
-            if (Helper.CheckRemoteFolderConnectivity(txtDavFolderUrl.Text, txtUsername.Text, txtPassword.Text))
+            if (Helper.CheckRemoteFolderConnectivity(txtUsername.Text, txtPassword.Text, txtDavFolderUrl.Text))
             {
                 DialogResult drSelectError = MessageBox.Show(Language.Translate(Strings.c260b1a763343106e608a7fc827a7ce19(3507)), Language.Translate(Strings.c260b1a763343106e608a7fc827a7ce19(2371)), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }

@@ -123,5 +123,27 @@ namespace nordaren.Tests
                 command.ExecuteNonQuery();
             }
         }
+
+        /// <summary>Runs a private handler of a form with the event arguments given.</summary>
+        public static void Handler(object owner, string name, EventArgs e)
+        {
+            owner.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(owner, new object[] { owner, e });
+        }
+
+        /// <summary>Answers the next message box shown (a question, for example) with the given button.</summary>
+        public static void Answer(DialogResult answer)
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 300 };
+            timer.Tick += delegate
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                {
+                    timer.Stop();
+                    box.DialogResult = answer;
+                    box.Close();
+                }
+            };
+            timer.Start();
+        }
     }
 }

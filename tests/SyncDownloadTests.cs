@@ -27,7 +27,7 @@ namespace nordaren.Tests
         {
             Session.Sql("INSERT INTO pair (username, password, remotePath, folderType, folderName, transferType, activeStatus, displayName) VALUES (@p0, @p1, @p2, @p3, @p4, @p5, 1, 'test')",
                 Server.User, Crypto.Encrypt(Server.Password, GlobalVariable.CryptoPaswd), url.TrimEnd('/'), folderType, folderName, transferType);
-            return Database.dataCount("pair", null);
+            return Convert.ToInt32(new System.Data.SQLite.SQLiteCommand("SELECT last_insert_rowid()", Database.dbo).ExecuteScalar());
         }
 
         /// <summary>Presses Sync and waits until the sync has stopped.</summary>
