@@ -43,7 +43,7 @@ namespace nordaren
 
         /// <summary>
         /// True when the licence service offers a newer version; UpdateURL then holds its address.
-        /// A refused or failed request counts as no update and is logged.
+        /// A refused or failed request is logged and thrown to the caller.
         /// </summary>
         public static bool CheckUpdate()
         {
@@ -64,6 +64,7 @@ namespace nordaren
             catch (Exception ex)
             {
                 Logging.errorLog("Update check failed: " + ex.Message);
+                throw;
             }
             return false;
         }

@@ -42,7 +42,7 @@ namespace nordaren
                 txtProductData.Text = System.Environment.NewLine
                     + "Product Info:" + System.Environment.NewLine
                     + System.Environment.NewLine;
-                txtProductData.AppendText("Product Name" + ": " + GlobalVariable.ShortProductName + " v" + GlobalVariable.ProductVersion + GlobalVariable.Revision + System.Environment.NewLine);
+                txtProductData.AppendText("Product Name" + ": " + GlobalVariable.ShortProductName + " v" + GlobalVariable.ProductVersion + " rev " + GlobalVariable.Revision + System.Environment.NewLine);
                 txtProductData.AppendText("Product Key" + ": " + ProductKey + System.Environment.NewLine);
                 txtProductData.AppendText("Client Code" + ": " + License.ClientCodeFormat(License.GetClientCode()) + System.Environment.NewLine);
                 txtProductData.AppendText("Product Site" + ": " + GlobalVariable.ProductWebSite + System.Environment.NewLine);

@@ -118,6 +118,7 @@ namespace nordaren
             this.Controls.Add(this.txtLog);
             this.Name = "frmLog";
             this.Load += new System.EventHandler(this.frmLog_Load);
+            this.KeyPreview = true;
             this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.frmLog_KeyDown);
             this.Resize += new System.EventHandler(this.frmLog_Resize);
             this.cmRight.ResumeLayout(false);

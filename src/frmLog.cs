@@ -81,9 +81,9 @@ namespace nordaren
                 tmrLog.Start();
                 string logContent;
                 if (GlobalVariable.IsSystemLogForm)
-                    logContent= File.ReadAllText(Path.Combine(GlobalVariable.LogPath, "log.txt"));
+                    logContent= File.ReadAllText(Path.Combine(GlobalVariable.LogPath, "system.Log"));
                 else
-                    logContent = File.ReadAllText(Path.Combine(GlobalVariable.LogPath, GlobalVariable.Username , "log.txt"));
+                    logContent = File.ReadAllText(Path.Combine(GlobalVariable.LogPath, "error.Log"));
                
 
                 // This is null before the first read. An empty file on the first read therefore
@@ -141,12 +141,12 @@ namespace nordaren
         {
             // Disabled until the clear and the reload have finished.
             cmClearLog.Enabled = false;
-            // An empty name selects the server log, matching the path getLog reads:
-            // LogPath/log.txt rather than LogPath/Username/log.txt.
+            // The log shown is the one cleared, matching the file getLog reads: system.Log for
+            // the sync log, error.Log for the error log.
             if (GlobalVariable.IsSystemLogForm)
-                Logging.clearLog("");
+                Logging.clearLog("system");
             else
-            Logging.clearLog(GlobalVariable.Username);
+            Logging.clearLog("error");
 
             // Reload now so the cleared log shows at once instead of on the next tick.
             getLog();

@@ -544,7 +544,7 @@ namespace nordaren
 
                 if (License.ActivateLicenseKey())
                 {
-                    DialogResult dialog = MessageBox.Show("NOTIFY_LICENSEON", Language.Translate("NOTIFY_ACTIVATION"), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    DialogResult dialog = MessageBox.Show(Language.Translate("NOTIFY_LICENSEON"), Language.Translate("NOTIFY_ACTIVATION"), MessageBoxButtons.OK, MessageBoxIcon.Information);
 
                     GlobalVariable.Lock = false;
 
@@ -586,6 +586,8 @@ namespace nordaren
 
                     Thread.CurrentThread.IsBackground = true;
 
+                    try
+                    {
                     if (Updater.CheckUpdate()) // New version available
                     {
                         DialogResult result = DialogResult.None;
@@ -605,6 +607,15 @@ namespace nordaren
                         if (isStartup == false)
                         {
                             DialogResult dialog = MessageBox.Show(GlobalVariable.ShortProductName + " is up to date.", GlobalVariable.ShortProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        }
+                    }
+                    }
+                    catch (Exception ex)
+                    {
+                        // A refused check is reported when asked for; a start-up check stays quiet.
+                        if (isStartup == false)
+                        {
+                            DialogResult dialog = MessageBox.Show("The update check failed: " + ex.Message, GlobalVariable.ShortProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         }
                     }
                     this.rbCheckUpdate.Enabled = true;

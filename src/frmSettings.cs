@@ -138,6 +138,7 @@ namespace nordaren
             }
             catch (Exception ex)
             {
+                this.Enabled = true;
                 DialogResult result = MessageBox.Show(ex.Message, Language.Translate("Warning"), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
@@ -180,7 +181,7 @@ namespace nordaren
         private void btnClearDbLog_Click(object sender, EventArgs e)
         {
             this.btnClearDbLog.Enabled = false;
-            Database.execute("DELETE FROM log");
+            Database.execute("DELETE FROM Item");
             this.btnClearDbLog.Enabled = true;
         }
 

@@ -235,7 +235,7 @@ namespace nordaren
 		
 		void llblWebSite_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
 		{
-			Process.Start(GlobalVariable.ProductWebSite);
+			Process.Start(GlobalVariable.SupportSite);
 		}
 		
 		void llblSupport_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
@@ -375,7 +375,7 @@ namespace nordaren
 			this.txtMessage.Name = "txtMessage";
 			this.txtMessage.Size = new System.Drawing.Size(538, 80);
 			this.txtMessage.TabIndex = 43;
-			this.txtMessage.UseSystemPasswordChar = true;
+			this.txtMessage.UseSystemPasswordChar = false;
 			// 
 			// lblMessage
 			// 

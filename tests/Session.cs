@@ -130,20 +130,36 @@ namespace nordaren.Tests
             owner.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(owner, new object[] { owner, e });
         }
 
-        /// <summary>Answers the next message box shown (a question, for example) with the given button.</summary>
-        public static void Answer(DialogResult answer)
+        /// <summary>
+        /// Answers the message boxes shown in the next seconds (a question, for example) with the
+        /// given button; their texts go to the list.
+        /// </summary>
+        static System.Windows.Forms.Timer answering;
+
+        public static List<string> Answer(DialogResult answer, int seconds = 5)
         {
-            var timer = new System.Windows.Forms.Timer { Interval = 300 };
+            var texts = new List<string>();
+            if (answering != null)
+            {
+                answering.Stop();
+            }
+            var timer = answering = new System.Windows.Forms.Timer { Interval = 300 };
+            DateTime end = DateTime.Now.AddSeconds(seconds);
             timer.Tick += delegate
             {
                 foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
                 {
-                    timer.Stop();
+                    texts.Add(box.Text + ": " + Field<string>(box, "msgbox_text"));
                     box.DialogResult = answer;
                     box.Close();
                 }
+                if (DateTime.Now > end)
+                {
+                    timer.Stop();
+                }
             };
             timer.Start();
+            return texts;
         }
     }
 }
