@@ -30,7 +30,15 @@ namespace nordaren.Tests
                 {
                     return false;
                 }
-                Application.DoEvents();
+                try
+                {
+                    Application.DoEvents();
+                }
+                catch (ArgumentException ex) when (ex.Message.Contains("GDI+"))
+                {
+                    // Mono's GDI+ may refuse to measure a label that a worker thread is changing
+                    // at the same moment; the next paint draws it.
+                }
                 Thread.Sleep(50);
             }
             return true;
