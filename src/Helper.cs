@@ -248,19 +248,10 @@ namespace nordaren {
                     lines = content.Split(colon, System.StringSplitOptions.None);
                 }
 
+                // The property is the literal start of its line, parameters included, such as
+                // "DTSTART;TZID=".
                 foreach (string line in lines) {
-                    if (property.Contains(";")) {
-                        string[] split = { ";" };
-                        string[] options = property.Split(split, System.StringSplitOptions.None);
-
-                        foreach (string option in options) {
-                            if (line.IndexOf(option) == 0) {
-                                string result = line.Substring(option.Length);
-                                return result;
-                            }
-                        }
-                    }
-                    else if (line.IndexOf(property) == 0) {
+                    if (line.IndexOf(property) == 0) {
                         string result = line.Substring(property.Length);
                         return result;
                     }
@@ -304,17 +295,7 @@ namespace nordaren {
                 }
 
                 foreach (string line in lines) {
-                    if (property.Contains(";")) {
-                        string[] split = { ";" };
-                        string[] options = property.Split(split, System.StringSplitOptions.None);
-
-                        foreach (string option in options) {
-                            if (line.IndexOf(option) == 0) {
-                                results.Add(line.Substring(option.Length));
-                            }
-                        }
-                    }
-                    else if (line.IndexOf(property) == 0) {
+                    if (line.IndexOf(property) == 0) {
                         results.Add(line.Substring(property.Length));
                     }
                 }

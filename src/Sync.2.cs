@@ -73,6 +73,11 @@ namespace nordaren
 							// across all pairs, so remoteItemsList slots never collide between
 							// pairs.
 							syncCount = 0;
+							// Export Only (1) and Don't Transfer (3) pairings download nothing.
+							if (data["transferType"].ToString() == "1" || data["transferType"].ToString() == "3")
+							{
+								continue;
+							}
 							// Set before anything else that can throw, so the pair-level catch can
 							// stamp endTime for this pair.
 							Sync.activeFolderID = Convert.ToInt32(data["id"].ToString());
@@ -504,9 +509,9 @@ namespace nordaren
 													}
 													Sync.log = Sync.log + "Remote server reply ~ " + Environment.NewLine + response + Environment.NewLine;
 													// The database row is removed only on 204 No
-													// Content. Any other status keeps the row and skips
-													// the resource.
-													if (resource.HttpWebResponse.StatusCode != HttpStatusCode.NoContent)
+													// Content or 200 OK. Any other status keeps the row
+													// and skips the resource.
+													if (resource.HttpWebResponse.StatusCode != HttpStatusCode.NoContent && resource.HttpWebResponse.StatusCode != HttpStatusCode.OK)
 													{
 														Sync.log = Sync.log + "Warning: Remote item not deleted ~ " + resource.HttpWebResponse.StatusCode.ToString() + Environment.NewLine;
 														continue;

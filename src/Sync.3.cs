@@ -45,7 +45,7 @@ namespace nordaren
                     IDataReader ds;
                     // Each row is one configured folder pairing. The columns used below are sync,
                     // suser, spasswd, folder, folderID, fname, type, ID and names.
-                    ds = Database.getData("sync","synced","names='local'");
+                    ds = Database.getData("pair","activeStatus AS sync, username AS suser, password AS spasswd, remotePath AS folder, folderType AS folderID, folderName AS fname, transferType AS type, id AS ID, folderName AS names","activeStatus=1");
                     // fCount lives outside the folder loop, so the keys of remoteItemsList keep
                     // rising across folders and no folder's entries overwrite another's. The list
                     // is cleared only after every folder has run, so URL checks can match entries
@@ -56,9 +56,10 @@ namespace nordaren
                         try
                         {
                             checkLogSize();
-                            // Rows whose sync flag is "0" are disabled and skipped without any
+                            // Rows whose sync flag is "0" are disabled, and Import Only (2) and Don't
+                            // Transfer (3) pairings upload nothing: both are skipped without any
                             // network call.
-                            if (ds["sync"].ToString() == "0") { continue; }
+                            if (ds["sync"].ToString() == "0" || ds["type"].ToString() == "2" || ds["type"].ToString() == "3") { continue; }
                             int j = 0;
 
                             System.Net.NetworkCredential nc = new System.Net.NetworkCredential(ds["suser"].ToString(), Crypto.Decrypt(ds["spasswd"].ToString(),GlobalVariable.CryptoPaswd));
@@ -126,9 +127,9 @@ namespace nordaren
                             string xCal = null;
                             if (fID == 1)
                             {
-                                // xCal holds the calendar folder name in all three branches. It is
+                                // xCal holds the file extension of the folder's items. It is
                                 // passed only to getItemFilename.
-                                xCal = Redemption.rdoDefaultFolders.olFolderCalendar.ToString();
+                                xCal = Helper.SetFileExtension(true);
                                 xDefFolder = (RDOFolder)uns.GetDefaultFolder(Redemption.rdoDefaultFolders.olFolderCalendar);
                                 try
                                 {
@@ -152,7 +153,7 @@ namespace nordaren
                             }
                             else if (fID == 2)
                             {
-                                xCal = Redemption.rdoDefaultFolders.olFolderCalendar.ToString();
+                                xCal = Helper.SetFileExtension(true);
                                 xDefFolder = (RDOFolder)uns.GetDefaultFolder(Redemption.rdoDefaultFolders.olFolderTasks);
                                 try
                                 {
@@ -172,7 +173,7 @@ namespace nordaren
                             }
                             else
                             {
-                                xCal = Redemption.rdoDefaultFolders.olFolderCalendar.ToString();
+                                xCal = Helper.SetFileExtension(false);
                                 xDefFolder = (RDOFolder)uns.GetDefaultFolder(Redemption.rdoDefaultFolders.olFolderContacts);
                                 try
                                 {
@@ -205,11 +206,10 @@ namespace nordaren
                             }
 
                             //1. Get server files
-                            if (ds["type"].ToString() == "1")
+                            if (ds["type"].ToString() != "3")
                             {
-                                // This block runs only for transfer type "1". For any other type,
-                                // this folder adds nothing to remoteItemsList, so every item in
-                                // the push loop below takes the "not on server" branch.
+                                // The server listing is made for every pairing that uploads, so
+                                // the push loop below can tell items on the server from the rest.
                                 string address = ds["folder"].ToString();
                                 ResourceInfo[] af = r.List(address, names);
                                 for (int k = 0; k < af.Length; k++)
@@ -231,13 +231,13 @@ namespace nordaren
                                 IDataReader ds2;
                                 // These are the orderedList rows recorded for this folder
                                 // pairing's ID.
-                                ds2 = Database.getData("orderedList", "osoEntryID,theID,ID,iCalType,osoItemUrl", "theID=" + ds["ID"].ToString());
+                                ds2 = Database.getData("Item", "eEntryID AS osoEntryID, folderID AS theID, id AS ID, 'VCALENDAR' AS iCalType, eURLName AS osoItemUrl", "folderID=" + ds["ID"].ToString());
                                 while (ds2.Read())
                                 {
                                     // A row whose EntryID no longer resolves locally means the
                                     // item was deleted on this side. Only VCALENDAR rows whose URL
                                     // appeared in the server listing are deleted remotely.
-                                    if (rdoItems.Find("EntryID='" + ds2["osoEntryID"] + "'") == null)
+                                    if (rdoItems.Find("ReceivedByName='" + ds2["osoEntryID"].ToString().Replace("'", "''") + "'") == null)
                                     {
                                         if(ds2["iCalType"].ToString() == "VCALENDAR")
                                         {
@@ -253,11 +253,11 @@ namespace nordaren
                                                     string wd = "Response Headers:" + Environment.NewLine + "Satus Code: " + r.HttpWebResponse.StatusCode.ToString();
                                                     for (int z = 0; z < r.HttpWebResponse.Headers.Count; z++) { wd = wd + Environment.NewLine + r.HttpWebResponse.Headers.Keys[z].ToString() + ": " + r.HttpWebResponse.Headers[z].ToString(); }
                                                     log = log + "Response: " + Environment.NewLine + wd + Environment.NewLine;
-                                                    // Only 204 No Content counts as success. On any
-                                                    // other status, or on an exception, the orderedList
+                                                    // Only 204 No Content or 200 OK counts as success. On
+                                                    // any other status, or on an exception, the Item
                                                     // row stays and the deletion is attempted again on
                                                     // the next run.
-                                                    if (r.HttpWebResponse.StatusCode != HttpStatusCode.NoContent)
+                                                    if (r.HttpWebResponse.StatusCode != HttpStatusCode.NoContent && r.HttpWebResponse.StatusCode != HttpStatusCode.OK)
                                                     {
                                                         log = log + "Error. Status: " + r.HttpWebResponse.StatusCode.ToString() + Environment.NewLine;
                                                         continue;
@@ -265,7 +265,7 @@ namespace nordaren
                                                     else
                                                     {
                                                         //push delete
-                                                        Database.deleteData("orderedList", "osoEntryID='" + ds2["osoEntryID"].ToString().Replace("'", "''") + "' and theID=" + ds["ID"].ToString());
+                                                        Database.deleteData("Item", "eEntryID='" + ds2["osoEntryID"].ToString().Replace("'", "''") + "' and folderID=" + ds["ID"].ToString());
                                                     }
                                                     log = log + "Deleted succesfully!" + Environment.NewLine;
                                                 }
@@ -295,7 +295,7 @@ namespace nordaren
                                     // first item of N. j restarts at 0 for each folder.
                                     main.fMain.ssSyncCountStatus.Text = (j++).ToString() + "/" + rdoItems.Count.ToString();
                                     log = log + Environment.NewLine + "Trying to upload an item..." + Environment.NewLine;
-                                    string entryId = ((dynamic)item).EntryID;
+                                    string entryId = ((dynamic)item).ReceivedByName;
                                     // Without an EntryID the item cannot be matched to orderedList
                                     // rows or given a file name, so it is skipped.
                                     if (entryId == null || entryId == "")
@@ -313,9 +313,9 @@ namespace nordaren
                                     // no row, it is new and gets uploaded.
                                     if (remoteItemsList.ContainsValue(itemUrl) == false)
                                     {
-                                        if (Database.dataCount("orderedList",
-                                            "osoEntryID='" + entryId.Replace("'", "''")
-                                            + "' and theID=" + ds["ID"].ToString()) > 0)
+                                        if (Database.dataCount("Item",
+                                            "eEntryID='" + entryId.Replace("'", "''")
+                                            + "' and folderID=" + ds["ID"].ToString()) > 0)
                                         {
                                             log = log + "Deleting this item from Outlook..." + Environment.NewLine;
                                             try
@@ -326,9 +326,9 @@ namespace nordaren
                                                 // are kept.
                                                 item.GetType().InvokeMember("Delete", System.Reflection.BindingFlags.InvokeMethod, null, item, null);
                                                 log = log + "Deleted..." + Environment.NewLine;
-                                                Database.deleteData("orderedList",
-                                                    "osoEntryID='" + entryId.Replace("'", "''")
-                                                    + "' and theID=" + ds["ID"].ToString());
+                                                Database.deleteData("Item",
+                                                    "eEntryID='" + entryId.Replace("'", "''")
+                                                    + "' and folderID=" + ds["ID"].ToString());
                                                 log = log + "Deleted from local DB orderedList..." + Environment.NewLine;
                                             }
                                             catch (Exception ex)
@@ -364,8 +364,8 @@ namespace nordaren
                                         // only when the local modification time is strictly later
                                         // than local_last_save. An equal or earlier time leaves it
                                         // alone.
-                                        dataReader = Database.getData("orderedList", "local_last_save,progress,contentlength",
-                                            "osoEntryID='" + entryId.Replace("'", "''") + "' and theID=" + ds["ID"].ToString());
+                                        dataReader = Database.getData("Item", "lastModified AS local_last_save, eTag AS progress",
+                                            "eEntryID='" + entryId.Replace("'", "''") + "' and folderID=" + ds["ID"].ToString());
 
                                         // The item is on the server but has no orderedList row.
                                         // The decision then rests on the modification time stored

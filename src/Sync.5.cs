@@ -217,7 +217,7 @@ namespace nordaren
                 try
                 {
                     log += nordaren.Properties.Resources.AddRemoteCalendarItem25 + Environment.NewLine;
-                    PropertyName remoteItemNewETag_propertyName = new PropertyName("ETag", "/DAV");                    
+                    PropertyName remoteItemNewETag_propertyName = new PropertyName("getetag", "DAV:");                    
                     Property remoteItemNewETag_property = webdavResource.GetProperty(remoteItemAddress, remoteItemNewETag_propertyName);
 
                     log += nordaren.Properties.Resources.AddRemoteCalendarItem26 + Environment.NewLine;
@@ -273,13 +273,13 @@ namespace nordaren
             }
             DateTime remoteItemLastModifiedCheckOriginal = localItem.LastModificationTime;
             remoteItemLastModifiedCheckOriginal = remoteItemLastModifiedCheckOriginal.AddMilliseconds(-localItem.LastModificationTime.Millisecond).ToUniversalTime();
-            if (Database.dataCount(@"t_remote_caldav_etag", @"t_account" + '\u003D' + "'" + localItem.ReceivedByName.Replace("'", "''") + @"' AND t_caldav_folder_id = " + folderListID + @"") > 0)
+            if (Database.dataCount(@"Item", @"eEntryID" + '\u003D' + "'" + localItem.ReceivedByName.Replace("'", "''") + @"' AND folderID = " + folderListID + @"") > 0)
             {
-                Database.updateData(@"t_remote_caldav_etag", @"t_href = N'" + remoteItemNewETag.Replace("'", "''") + @"', t_last_modified_server = '" + remoteItemLastModifiedCheckOriginal + @"'", @"t_account" + '\u003D' + "'" + localItem.ReceivedByName.Replace("'", "''") + @"' AND t_caldav_folder_id = " + folderListID + @"");
+                Database.updateData(@"Item", @"eTag = '" + remoteItemNewETag.Replace("'", "''") + @"', lastModified = '" + remoteItemLastModifiedCheckOriginal + @"'", @"eEntryID" + '\u003D' + "'" + localItem.ReceivedByName.Replace("'", "''") + @"' AND folderID = " + folderListID + @"");
             }
             else
             {
-                Database.insertData(@"t_remote_caldav_etag", @"t_account, t_href, t_last_modified_server, t_caldav_folder_id, t_caldav_path, t_deleted", @"'" + localItem.ReceivedByName.Replace("'", "''") + @"','" + remoteItemNewETag.Replace("'", "''") + @"','" + remoteItemLastModifiedCheckOriginal + @"'," + folderListID + @"," + '\u0027' + localItemFilename.Replace("'", "''") + '\u0027' + @",'false'");
+                Database.insertData(@"Item", @"eEntryID, eTag, lastModified, folderID, eURLName, folderType", @"'" + localItem.ReceivedByName.Replace("'", "''") + @"','" + remoteItemNewETag.Replace("'", "''") + @"','" + remoteItemLastModifiedCheckOriginal + @"'," + folderListID + @"," + '\u0027' + localItemFilename.Replace("'", "''") + '\u0027' + @",1");
             }
             
             log += nordaren.Properties.Resources.AddRemoteCalendarItem32 + Environment.NewLine;

@@ -241,13 +241,13 @@ namespace nordaren
             // set the file name only sql table insert
             DateTime localItemLastModificationUTC = localItem.LastModificationTime;
             localItemLastModificationUTC = localItemLastModificationUTC.AddMilliseconds(-localItem.LastModificationTime.Millisecond).ToUniversalTime();
-            if (Database.dataCount("synctask", "eudid = " + "\"" + localItem.ReceivedByName.Replace("\"", "\"\"") + "\"" + " AND foldid = " + folderListID) > 0)
+            if (Database.dataCount("Item", "eEntryID = " + "'" + localItem.ReceivedByName.Replace("'", "''") + "'" + " AND folderID = " + folderListID) > 0)
             {
-                Database.updateData("synctask", "etag = " + "\"" + tmpEtag.Replace("\"", "\"\"") + "\"" + ", lmdt = " + localItemLastModificationUTC + " ", "eudid = " + "\"" + localItem.ReceivedByName.Replace("\"", "\"\"") + "\"" + " AND foldid = " + folderListID);
+                Database.updateData("Item", "eTag = " + "'" + tmpEtag.Replace("'", "''") + "'" + ", lastModified = '" + localItemLastModificationUTC + "' ", "eEntryID = " + "'" + localItem.ReceivedByName.Replace("'", "''") + "'" + " AND folderID = " + folderListID);
             }
             else
             {
-                Database.insertData("synctask", "(eudid, etag, lmdt, foldid, dudid)", "\"" + localItem.ReceivedByName.Replace("\"", "\"\"") + "\"" + ", " + "\"" + tmpEtag.Replace("\"", "\"\"") + "\"" + ", " + "\"" + localItemLastModificationUTC + "\"" + ", " + folderListID + ", " + "\"" + localItemFilename.Replace("\"", "\"\"") + "\"" + ")");
+                Database.insertData("Item", "eEntryID, eTag, lastModified, folderID, eURLName, folderType", "'" + localItem.ReceivedByName.Replace("'", "''") + "'" + ", " + "'" + tmpEtag.Replace("'", "''") + "'" + ", " + "'" + localItemLastModificationUTC + "'" + ", " + folderListID + ", " + "'" + localItemFilename.Replace("'", "''") + "'" + ", 2");
             }
             log = log + "SQLOG:" + Environment.NewLine;
             log = log + "TASKMATCHED:" + Environment.NewLine;

@@ -83,11 +83,11 @@ namespace nordaren
                 // The VERSION line is replaced, not kept. For example, "VERSION:3.0" becomes
                 // "PRODID:" plus the product name, "/" and the product version. Without a VERSION
                 // line, the BEGIN:VCARD marker is replaced instead.
-                itemContent = itemContent.Replace("VERSION:" + itemVersion, "PRODID:" + GlobalVariable.ProductName + "/" + GlobalVariable.ProductVersion);
+                itemContent = itemContent.Replace("VERSION:" + itemVersion, "VERSION:" + itemVersion + Environment.NewLine + "PRODID:" + GlobalVariable.ProductName + "/" + GlobalVariable.ProductVersion);
             }
             else
             {
-                itemContent = itemContent.Replace("BEGIN:VCARD", "PRODID:" + GlobalVariable.ProductName + "/" + GlobalVariable.ProductVersion);
+                itemContent = itemContent.Replace("BEGIN:VCARD", "BEGIN:VCARD" + Environment.NewLine + "PRODID:" + GlobalVariable.ProductName + "/" + GlobalVariable.ProductVersion);
             }
 
             // add REV data to the vcf
@@ -122,7 +122,7 @@ namespace nordaren
             else
             {
                 string itemFN = Helper.GetStringItemProperty(itemContent, "FN:", true, null, null);
-                itemContent = itemContent.Replace("FN:" + itemFN, "FN:" + localItem.ReceivedByName);
+                itemContent = itemContent.Replace("FN:" + itemFN, "FN:" + itemFN);
             }
 
             if (isCreate)
@@ -284,9 +284,9 @@ namespace nordaren
             // culture's format.
             convertedDT = convertedDT.AddMilliseconds(-convertedDT.Millisecond).ToUniversalTime();
 
-            string tableS = "nordaren_folder_contact";
-            string columnS = "item_etag = '" + locationHeader.Replace("'", "''") + "', item_date2 = '" + convertedDT + "', item_delta = '0'";
-            string pkeysS = "item_uid = '" + localItem.ReceivedByName.Replace("'", "''") + "' AND folder_id = " + folderListID;
+            string tableS = "Item";
+            string columnS = "eTag = '" + locationHeader.Replace("'", "''") + "', lastModified = '" + convertedDT + "', folderType = 3";
+            string pkeysS = "eEntryID = '" + localItem.ReceivedByName.Replace("'", "''") + "' AND folderID = " + folderListID;
 
             // This is an update or insert keyed by uid and folder, and both paths set item_delta
             // to '0'. Only the insert writes item_path.
@@ -296,9 +296,9 @@ namespace nordaren
             }
             else
             {
-                string tableI = "nordaren_folder_contact";
-                string columnI = "item_uid, item_etag, item_date2, folder_id, item_path, item_delta";
-                string valueI = "'" + localItem.ReceivedByName.Replace("'", "''") + "', '" + locationHeader.Replace("'", "''") + "', '" + convertedDT + "', " + folderListID + ", '" + localItemFilename.Replace("'", "''") + "', '0'";
+                string tableI = "Item";
+                string columnI = "eEntryID, eTag, lastModified, folderID, eURLName, folderType";
+                string valueI = "'" + localItem.ReceivedByName.Replace("'", "''") + "', '" + locationHeader.Replace("'", "''") + "', '" + convertedDT + "', " + folderListID + ", '" + localItemFilename.Replace("'", "''") + "', 3";
 
                 Database.insertData(tableI, columnI, valueI);
             }
@@ -328,9 +328,9 @@ namespace nordaren
         private static string getItemFilename(string itemUid, string extension)
         {           
             try {
-                if (Database.dataCount("nordaren_folder_contact", "item_uid = '" + itemUid.Replace("'", "''") + "'") > 0)
+                if (Database.dataCount("Item", "eEntryID = '" + itemUid.Replace("'", "''") + "'") > 0)
                 {                         
-                        IDataReader dr = Database.getData("nordaren_folder_contact", "item_path", "item_uid = '" + itemUid.Replace("'", "''") + "'");
+                        IDataReader dr = Database.getData("Item", "eURLName AS item_path", "eEntryID = '" + itemUid.Replace("'", "''") + "'");
                         dr.Read();
 
                         if (dr["item_path"] != null)

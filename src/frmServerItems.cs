@@ -438,7 +438,7 @@ namespace nordaren
                     Boolean result = resource.Delete(System.Uri.UnescapeDataString(dgItemsRow.Cells["txtItemPath"].Value.ToString()));
                     // Only 204 No Content counts as success. With any other status, the row stays
                     // in the grid.
-                    if (resource.HttpWebResponse.StatusCode != HttpStatusCode.NoContent) { throw new Exception("Erreur inconnue"); }
+                    if (resource.HttpWebResponse.StatusCode != HttpStatusCode.NoContent && resource.HttpWebResponse.StatusCode != HttpStatusCode.OK) { throw new Exception("Erreur inconnue"); }
                     dgItems.Rows.Remove(dgItemsRow);
                 }
                 catch (Exception err)
@@ -519,7 +519,7 @@ namespace nordaren
                     // Log rows are removed before the status check, so they are gone even when the
                     // server answer is not 204.
                     Database.deleteData(tableName, where_cond);
-                    if (resource.HttpWebResponse.StatusCode != HttpStatusCode.NoContent) { throw new Exception("Erreur inconnue"); }
+                    if (resource.HttpWebResponse.StatusCode != HttpStatusCode.NoContent && resource.HttpWebResponse.StatusCode != HttpStatusCode.OK) { throw new Exception("Erreur inconnue"); }
                     dgItems.Rows.Remove(dgItemsRow);
                 }
                 catch (Exception err)

@@ -1,0 +1,96 @@
+using System;
+using System.IO;
+using System.Linq;
+using Redemption;
+using Xunit;
+
+namespace nordaren.Tests
+{
+    public class SyncUploadTests
+    {
+        public SyncUploadTests()
+        {
+            new SyncDownloadTests();
+        }
+
+        /// <summary>A new item made in the Outlook stand-in's folder from iCalendar/vCard text.</summary>
+        static RDOMail Add(rdoDefaultFolders folder, rdoItemType type, string text)
+        {
+            string file = Path.Combine(Session.Home, "new-item.txt");
+            File.WriteAllText(file, text);
+            var item = (RDOMail)GlobalVariable.LocalSession.GetDefaultFolder(folder).Items.Add(type);
+            item.Import(file, null);
+            item.Save();
+            return item;
+        }
+
+        static string Listing(string url)
+        {
+            return Server.Send("PROPFIND", url, "<?xml version=\"1.0\"?><D:propfind xmlns:D=\"DAV:\"><D:prop><D:getetag/></D:prop></D:propfind>", depth: "1") ?? "";
+        }
+
+        [Fact]
+        public void ACalendarItemMadeInOutlookIsCreatedChangedAndDeletedOnTheServer()
+        {
+            string url = Server.Calendar("up", "Up", "VEVENT");
+            int pair = SyncDownloadTests.Pair(url, 1, "Default", 0);
+            RDOMail item = Add(rdoDefaultFolders.olFolderCalendar, rdoItemType.olAppointmentItem, SyncDownloadTests.Event("local-1", "Made in Outlook"));
+
+            SyncDownloadTests.Sync();
+            string key = SyncDownloadTests.Items(rdoDefaultFolders.olFolderCalendar).Cast<RDOMail>().Single().ReceivedByName;
+            Assert.Equal("local-1", key);
+            Assert.Contains("SUMMARY:Made in Outlook", Server.Send("GET", url + "local-1.ics") ?? "");
+            Assert.Equal(1, Database.dataCount("Item", "eEntryID = 'local-1' AND eTag <> '' AND folderID = " + pair));
+
+            System.Threading.Thread.Sleep(1100);
+            RDOMail changed = SyncDownloadTests.Items(rdoDefaultFolders.olFolderCalendar).Cast<RDOMail>().Single();
+            string file = Path.Combine(Session.Home, "changed.ics");
+            File.WriteAllText(file, SyncDownloadTests.Event("local-1", "Changed in Outlook"));
+            changed.Import(file, null);
+            changed.Save();
+            SyncDownloadTests.Sync();
+            Assert.Contains("SUMMARY:Changed in Outlook", Server.Send("GET", url + "local-1.ics") ?? "");
+
+            SyncDownloadTests.Items(rdoDefaultFolders.olFolderCalendar).Cast<RDOMail>().Single().Delete();
+            SyncDownloadTests.Sync();
+            Assert.Null(Server.Send("GET", url + "local-1.ics"));
+            Assert.Equal(0, Database.dataCount("Item", "folderID = " + pair));
+        }
+
+        [Fact]
+        public void TasksAndContactsMadeInOutlookAppearOnTheServer()
+        {
+            string tasks = Server.Calendar("uptasks", "Up tasks", "VTODO");
+            string book = Server.AddressBook("upbook", "Up book");
+            SyncDownloadTests.Pair(tasks, 2, "Default", 0);
+            SyncDownloadTests.Pair(book, 3, "Default", 0);
+            Add(rdoDefaultFolders.olFolderTasks, rdoItemType.olTaskItem, SyncDownloadTests.Todo("task-up", "Call back"));
+            Add(rdoDefaultFolders.olFolderContacts, rdoItemType.olContactItem, SyncDownloadTests.Card("card-up", "Grace Hopper"));
+
+            SyncDownloadTests.Sync();
+            Assert.Contains("Call back", Listing(tasks).Length > 0 ? string.Concat(System.Text.RegularExpressions.Regex.Matches(Listing(tasks), "<href>([^<]+\\.ics)</href>").Cast<System.Text.RegularExpressions.Match>().Select(m => Server.Send("GET", Server.Root.TrimEnd('/') + m.Groups[1].Value))) : "");
+            Assert.Contains("FN:Grace Hopper", string.Concat(System.Text.RegularExpressions.Regex.Matches(Listing(book), "<href>([^<]+\\.vcf)</href>").Cast<System.Text.RegularExpressions.Match>().Select(m => Server.Send("GET", Server.Root.TrimEnd('/') + m.Groups[1].Value))));
+        }
+
+        [Fact]
+        public void ExportOnlyDoesNotDownloadAndImportOnlyDoesNotUpload()
+        {
+            string exportOnly = Server.Calendar("exportonly", "Export only", "VEVENT");
+            Server.Send("PUT", exportOnly + "server.ics", SyncDownloadTests.Event("server-1", "On the server"), "text/calendar");
+            SyncDownloadTests.Pair(exportOnly, 1, "Default", 1);
+            Helper.CreateLocalFolder("Imported", 1);
+            string importOnly = Server.Calendar("importonly", "Import only", "VEVENT");
+            SyncDownloadTests.Pair(importOnly, 1, "Imported", 2);
+            Add(rdoDefaultFolders.olFolderCalendar, rdoItemType.olAppointmentItem, SyncDownloadTests.Event("local-2", "Local only"));
+            var imported = (RDOMail)GlobalVariable.LocalSession.GetDefaultFolder(rdoDefaultFolders.olFolderCalendar).Folders["Imported"].Items.Add(rdoItemType.olAppointmentItem);
+            File.WriteAllText(Path.Combine(Session.Home, "i.ics"), SyncDownloadTests.Event("local-3", "Stays local"));
+            imported.Import(Path.Combine(Session.Home, "i.ics"), null);
+            imported.Save();
+
+            SyncDownloadTests.Sync();
+            Assert.DoesNotContain(SyncDownloadTests.Items(rdoDefaultFolders.olFolderCalendar).Cast<RDOMail>(), i => i.ReceivedByName == "server-1");
+            Assert.NotNull(Server.Send("GET", exportOnly + "local-2.ics"));
+            Assert.DoesNotContain("local-3", Listing(importOnly));
+        }
+    }
+}
