@@ -78,8 +78,7 @@ namespace nordaren.Tests
             }
             Session.Handler(form, "btnSave_Click");
             Assert.True(Session.WaitFor(() => Database.dataCount("pair", null) == 2, 20));
-            Session.WaitFor(() => false, 1);
-            Assert.Contains(Session.Messages(), m => m.Contains("<Work>"));
+            Assert.True(Session.MessageShown(m => m.Contains("<Work>")));
 
             IDataReader pair = Database.getData("pair", "*", "displayName = 'Work'");
             Assert.True(pair.Read());
@@ -141,8 +140,7 @@ namespace nordaren.Tests
             todo.Cells["c_syncInterval"].Value = "Export Only";
             Session.Handler(form, "btnSave_Click");
             Assert.True(Session.WaitFor(() => Database.dataCount("pair", null) == 1, 20));
-            Session.WaitFor(() => false, 1);
-            Assert.Contains(Session.Messages(), m => m.Contains("Added the following folder"));
+            Assert.True(Session.MessageShown(m => m.Contains("Added the following folder")));
 
             IDataReader pair = Database.getData("pair", "*", null);
             Assert.True(pair.Read());

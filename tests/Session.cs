@@ -61,6 +61,14 @@ namespace nordaren.Tests
             {
                 Start().Hide();
             }
+            Restart();
+        }
+
+        /// <summary>Collects the message boxes shown in the next seconds until one fits.</summary>
+        public static bool MessageShown(Func<string, bool> fits, int seconds = 10)
+        {
+            var texts = new List<string>();
+            return WaitFor(() => { texts.AddRange(Messages()); return texts.Any(fits); }, seconds);
         }
 
         /// <summary>Opens the main window as the program does after the licence check.</summary>
@@ -86,6 +94,10 @@ namespace nordaren.Tests
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         static void Restart()
         {
+            if (answering != null)
+            {
+                answering.Stop();
+            }
             if (Database.dbo.State != System.Data.ConnectionState.Open)
             {
                 Database.dbo.Open();
