@@ -278,7 +278,7 @@ namespace nordaren
         {
             Helper.BreadcrumbLocation(lblPath1, lblPathDel1, lblPath2, lblPathDel2, lblPath3);
 
-            IDataReader frd = Database.getData("*", Database.tbl_folders, "id=" + GlobalVariable.FolderID);
+            IDataReader frd = Database.getData(Database.tbl_folders, "folderName AS fullname", "id=" + GlobalVariable.FolderID);
             bool fRead = frd.Read();
 
             Helper.PrepareLocalSession();
@@ -355,7 +355,9 @@ namespace nordaren
                     {
                         // A non-null but empty ID still gets the star, so the star does not by
                         // itself mean the key is an ID.
-                        string mark = (item.GlobalAppointmentID != null) ? "*" : "";
+                        // Only appointments have a GlobalAppointmentID; tasks and contacts have none.
+                        string globalAppointmentID = (item is Redemption.RDOAppointmentItem) ? item.GlobalAppointmentID : null;
+                        string mark = (globalAppointmentID != null) ? "*" : "";
                         string path = item.Subject;
                         string location = "-";
                         dynamic modified = item.LastModificationTime;
@@ -365,9 +367,9 @@ namespace nordaren
                         // This key is an item's GlobalAppointmentID when one is present and its
                         // Subject otherwise. Delete and export look it up in that same order, and
                         // the backup check matches items.path against it.
-                        if (item.GlobalAppointmentID != null && item.GlobalAppointmentID != "")
+                        if (globalAppointmentID != null && globalAppointmentID != "")
                         {
-                            path = item.GlobalAppointmentID;
+                            path = globalAppointmentID;
                         }
                         // Contacts keep "-" as location; other types prefer Categories over
                         // SenderName.
@@ -386,7 +388,7 @@ namespace nordaren
                         string hdef = Language.Translate("Not Backed up");
                         // Quotes are doubled so the key stays one SQL literal, e.g. Bob's becomes
                         // 'Bob''s'.
-                        if (Database.dataCount("items", "path='" + (path ?? "").Replace("'", "''") + "'") > 0)
+                        if (Database.dataCount("Item", "eEntryID='" + (path ?? "").Replace("'", "''") + "'") > 0)
                         {
                             hdef = Language.Translate("Backed up");
                         }
@@ -496,7 +498,7 @@ namespace nordaren
                 }
                 // Runs after the item delete, so a failed delete keeps the record; only this
                 // folder's record is removed.
-                Database.deleteData("items", "path='" + dgItemsRow.Cells["colNames"].Value.ToString().Replace("'", "''") + "' AND folderID=" + GlobalVariable.FolderID);
+                Database.deleteData("Item", "eEntryID='" + dgItemsRow.Cells["colNames"].Value.ToString().Replace("'", "''") + "' AND folderID=" + GlobalVariable.FolderID);
                 dgItems.Rows.Remove(dgItemsRow);
             }
             catch (Exception ex)
@@ -571,7 +573,7 @@ namespace nordaren
                     {
                         ((Redemption.IRDOMail)localItems.Find("Subject = '" + dgItemsRow.Cells["colNames"].Value.ToString().Replace("'", "''") + "'")).Delete();
                     }
-                    Database.deleteData("items", "path='" + dgItemsRow.Cells["colNames"].Value.ToString().Replace("'", "''") + "' AND folderID=" + GlobalVariable.FolderID);
+                    Database.deleteData("Item", "eEntryID='" + dgItemsRow.Cells["colNames"].Value.ToString().Replace("'", "''") + "' AND folderID=" + GlobalVariable.FolderID);
                     dgItems.Rows.Remove(dgItemsRow);
                 }
             }

@@ -268,7 +268,7 @@ namespace nordaren
         {
             
             Helper.BreadcrumbLocation(lblPath1, lblPathDel1, lblPath2, lblPathDel2, lblPath3);
-            IDataReader folderDetail = Database.getData("COMPTES", "LOGIN,PASSWORD,URL", "ID = " + GlobalVariable.FolderID);
+            IDataReader folderDetail = Database.getData("pair", "username AS LOGIN, password AS PASSWORD, remotePath AS URL", "ID = " + GlobalVariable.FolderID);
             folderDetail.Read();
             NetworkCredential credential = new NetworkCredential(folderDetail["LOGIN"].ToString(), Crypto.Decrypt(folderDetail["PASSWORD"].ToString(), GlobalVariable.CryptoPaswd));
             System.Net.CredentialCache credetial_cache = new System.Net.CredentialCache();
@@ -289,7 +289,7 @@ namespace nordaren
             if (GlobalVariable.FolderType == 1) { requestPROPFIND = "PROPFIND"; requestXML = "<?xml version=\"1.0\"?><a:propfind xmlns:a=\"DAV:\"><a:allprop/></a:propfind>"; }
             else if (GlobalVariable.FolderType == 2) { requestPROPFIND = "PROPFIND"; requestXML = "<?xml version=\"1.0\"?><a:propfind xmlns:a=\"DAV:\"><a:prop><a:calendar-data/></a:prop></a:propfind>"; }
             else { requestPROPFIND = "REPORT"; requestXML = "<?xml version=\"1.0\" encoding=\"UTF-8\"?><card:addressbook-query xmlns:d=\"DAV:\" xmlns:card=\"urn:ietf:params:xml:ns:carddav\">  <d:prop>    <card:address-data />  </d:prop>  <card:filter>    <card:prop-filter name=\"FN\" />  </card:filter></card:addressbook-query>"; }
-            String result = nordaren.Http.Request(credential.UserName, credential.Password, folderDetail["URL"].ToString() + "/", requestPROPFIND, null, requestXML, Http.Depth.Infinity, false);
+            String result = nordaren.Http.Request(credential.UserName, credential.Password, folderDetail["URL"].ToString() + "/", requestPROPFIND, null, requestXML, Http.Depth.One, false);
             Dictionary<string, string> remoteItems = Helper.RemoteItemPropertyListFromXml(result, GlobalVariable.FolderType);
             // LoadApp runs on a worker thread, so the grid is built through Invoke on the UI
             // thread. Invoke waits, so the two lines after it run only once the rows are in.
@@ -351,7 +351,7 @@ namespace nordaren
                         // An entry counts as synchronized when any LOGS row has FILE equal to its
                         // display name. A null name is matched as "", and double quotes are
                         // doubled to stay inside the SQL string literal.
-                        if (Database.dataCount("LOGS", "FILE = \"" + (tmpItem ?? "").Replace("\"", "\"\"") + "\"") > 0)
+                        if (Database.dataCount("Item", "eURLName = \"" + (tmpItem ?? "").Replace("\"", "\"\"") + "\"") > 0)
                         {
                             syncStatus = Language.Translate("Synchronisé");
                         }
@@ -486,8 +486,8 @@ namespace nordaren
                 if (e.KeyCode == Keys.Delete)
                 {
                     Boolean result = resource.Delete(System.Uri.UnescapeDataString(dgItemsRow.Cells["txtItemPath"].Value.ToString()));
-                    string tableName = "LOGS";
-                    string where_cond = "FILE = \"" + dgItemsRow.Cells["txtItemName"].Value.ToString().Replace("\"", "\"\"") + "\" AND FID = " + GlobalVariable.FolderID;
+                    string tableName = "Item";
+                    string where_cond = "eURLName = \"" + dgItemsRow.Cells["txtItemName"].Value.ToString().Replace("\"", "\"\"") + "\" AND folderID = " + GlobalVariable.FolderID;
                     Database.deleteData(tableName, where_cond);
                     dgItems.Rows.Remove(dgItemsRow);
                 }
@@ -514,8 +514,8 @@ namespace nordaren
                 try
                 {
                     Boolean result = resource.Delete(System.Uri.UnescapeDataString(dgItemsRow.Cells["txtItemPath"].Value.ToString()));
-                    string tableName = "LOGS";
-                    string where_cond = "FILE = \"" + dgItemsRow.Cells["txtItemName"].Value.ToString().Replace("\"", "\"\"") + "\" AND FID = " + GlobalVariable.FolderID;
+                    string tableName = "Item";
+                    string where_cond = "eURLName = \"" + dgItemsRow.Cells["txtItemName"].Value.ToString().Replace("\"", "\"\"") + "\" AND folderID = " + GlobalVariable.FolderID;
                     // Log rows are removed before the status check, so they are gone even when the
                     // server answer is not 204.
                     Database.deleteData(tableName, where_cond);

@@ -1,0 +1,31 @@
+using System.Linq;
+using System.Windows.Forms;
+using Redemption;
+using Xunit;
+
+namespace nordaren.Tests
+{
+    public class ItemsTests
+    {
+        [Fact]
+        public void TheOutlookItemsListShowsTheFoldersItemsAndMarksThoseWithAStateRow()
+        {
+            new SyncDownloadTests();
+            string url = Server.Calendar("listed", "Listed", "VEVENT");
+            Server.Send("PUT", url + "a.ics", SyncDownloadTests.Event("listed-a", "Listed event"), "text/calendar");
+            int pair = SyncDownloadTests.Pair(url, 1, "Default", 0);
+            SyncDownloadTests.Sync();
+
+            GlobalVariable.FolderType = 1;
+            GlobalVariable.FolderID = pair;
+            main.fMain.openForm<frmOutlookItems>(0, 0, false, true);
+            var form = main.fMain.MdiChildren.OfType<frmOutlookItems>().Single();
+            var grid = Session.Field<DataGridView>(form, "dgItems");
+            Assert.True(Session.WaitFor(() => grid.Rows.Count == 1, 10));
+
+            Assert.Equal("listed-a", grid.Rows[0].Cells["colNames"].Value.ToString());
+            Assert.Equal("*Backed up", grid.Rows[0].Cells["colPathDel"].Value.ToString());
+            Assert.Empty(Session.Messages());
+        }
+    }
+}
