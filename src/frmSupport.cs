@@ -78,8 +78,13 @@ namespace nordaren
 			{
 				Helper.BreadcrumbLocation(lblPath1, lblPathDel1, lblPath2);
 
-				llblWebSite.Text = GlobalVariable.SupportSite;
-				llblSupport.Text = GlobalVariable.SupportEmailAddress;
+				// The link labels measure their text while laying out, so they are set on the
+				// form's thread.
+				Invoke(new Action(() =>
+				{
+					llblWebSite.Text = GlobalVariable.SupportSite;
+					llblSupport.Text = GlobalVariable.SupportEmailAddress;
+				}));
 
 				txtProductName.Text = GlobalVariable.ShortProductName + " " + GlobalVariable.ProductVersion + @" (" + GlobalVariable.Revision;
 				
