@@ -418,10 +418,10 @@ namespace nordaren {
                 xml = RemoveXMLNS(xml);
                 xmlDoc.LoadXml(xml);
 
-                string propItem = "propstat/prop/getcontenttype";
+                string propItem = "propstat/prop/address-data";
 
                 if (folderType != 3) {
-                    propItem = "propstat/prop/resourcetype/calendar";
+                    propItem = "propstat/prop/calendar-data";
                 }
 
                 XmlNodeList xmlNodeList = xmlDoc.SelectNodes("multistatus/response");

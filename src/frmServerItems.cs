@@ -266,7 +266,9 @@ namespace nordaren
 
         private void LoadApp()
         {
-            
+            // On this worker thread an error would end the program, so it is shown instead.
+            try
+            {
             Helper.BreadcrumbLocation(lblPath1, lblPathDel1, lblPath2, lblPathDel2, lblPath3);
             IDataReader folderDetail = Database.getData("pair", "username AS LOGIN, password AS PASSWORD, remotePath AS URL", "ID = " + GlobalVariable.FolderID);
             folderDetail.Read();
@@ -283,11 +285,11 @@ namespace nordaren
             resource.UserAgent = GlobalVariable.ProductName + "/" + GlobalVariable.ProductVersion;
             String requestXML = null;
             String requestPROPFIND = null;
-            // FolderType 1 asks for all properties, 2 asks only for calendar-data, and any other
-            // value sends a CardDAV addressbook-query REPORT that returns address-data for cards
-            // that have an FN property.
-            if (GlobalVariable.FolderType == 1) { requestPROPFIND = "PROPFIND"; requestXML = "<?xml version=\"1.0\"?><a:propfind xmlns:a=\"DAV:\"><a:allprop/></a:propfind>"; }
-            else if (GlobalVariable.FolderType == 2) { requestPROPFIND = "PROPFIND"; requestXML = "<?xml version=\"1.0\"?><a:propfind xmlns:a=\"DAV:\"><a:prop><a:calendar-data/></a:prop></a:propfind>"; }
+            // FolderType 1 and 2 send a CalDAV calendar-query REPORT that returns calendar-data,
+            // and any other value sends a CardDAV addressbook-query REPORT that returns
+            // address-data for cards that have an FN property.
+            if (GlobalVariable.FolderType == 1) { requestPROPFIND = "REPORT"; requestXML = "<?xml version=\"1.0\"?><c:calendar-query xmlns:a=\"DAV:\" xmlns:c=\"urn:ietf:params:xml:ns:caldav\"><a:prop><c:calendar-data/></a:prop><c:filter><c:comp-filter name=\"VCALENDAR\"/></c:filter></c:calendar-query>"; }
+            else if (GlobalVariable.FolderType == 2) { requestPROPFIND = "REPORT"; requestXML = "<?xml version=\"1.0\"?><c:calendar-query xmlns:a=\"DAV:\" xmlns:c=\"urn:ietf:params:xml:ns:caldav\"><a:prop><c:calendar-data/></a:prop><c:filter><c:comp-filter name=\"VCALENDAR\"/></c:filter></c:calendar-query>"; }
             else { requestPROPFIND = "REPORT"; requestXML = "<?xml version=\"1.0\" encoding=\"UTF-8\"?><card:addressbook-query xmlns:d=\"DAV:\" xmlns:card=\"urn:ietf:params:xml:ns:carddav\">  <d:prop>    <card:address-data />  </d:prop>  <card:filter>    <card:prop-filter name=\"FN\" />  </card:filter></card:addressbook-query>"; }
             String result = nordaren.Http.Request(credential.UserName, credential.Password, folderDetail["URL"].ToString() + "/", requestPROPFIND, null, requestXML, Http.Depth.One, false);
             Dictionary<string, string> remoteItems = Helper.RemoteItemPropertyListFromXml(result, GlobalVariable.FolderType);
@@ -325,13 +327,13 @@ namespace nordaren
                         // last segment is "", while "home/a.ics" gives "a.ics".
                         if (Uri.EscapeDataString(RemoteItem.Key.Substring(RemoteItem.Key.LastIndexOf("/") + 1, RemoteItem.Key.Length - RemoteItem.Key.LastIndexOf("/") - 1)) == "") { continue; }
                         string txtItemPath2 = folderDetail["URL"].ToString() + "/" + RemoteItem.Key;
-                        string tmpItem = Helper.GetStringItemProperty(RemoteItem.Value, "displayname", true, null, null);
+                        string tmpItem = RemoteItem.Key;
                         DateTime tmLastMotified = Helper.GetStringItemLastModified(RemoteItem.Value);
                         string tmpPath = RemoteItem.Key;
                         string itemSource = null;
                         if (GlobalVariable.FolderType != 3)
                         {
-                            itemSource = Helper.GetStringItemProperty(RemoteItem.Value, "calendar-data", true, null, null);
+                            itemSource = Helper.GetStringItemProperty(RemoteItem.Value, "SUMMARY:", true, null, null);
                             // With no calendar data, the placeholder text is what shows in the
                             // name column.
                             if (itemSource == "" || itemSource == null)
@@ -341,15 +343,15 @@ namespace nordaren
                         }
                         else
                         {
-                            itemSource = Helper.GetStringItemProperty(RemoteItem.Value, "address-data", true, null, null);
+                            itemSource = Helper.GetStringItemProperty(RemoteItem.Value, "FN:", true, null, null);
                             if (itemSource == "" || itemSource == null)
                             {
                                 itemSource = "Contact";
                             }
                         }
                         string syncStatus = Language.Translate("Non synchronisé");
-                        // An entry counts as synchronized when any LOGS row has FILE equal to its
-                        // display name. A null name is matched as "", and double quotes are
+                        // An entry counts as synchronized when any Item row has eURLName equal to
+                        // its file name. A null name is matched as "", and double quotes are
                         // doubled to stay inside the SQL string literal.
                         if (Database.dataCount("Item", "eURLName = \"" + (tmpItem ?? "").Replace("\"", "\"\"") + "\"") > 0)
                         {
@@ -358,7 +360,7 @@ namespace nordaren
                         // Values are placed by position, so their order must follow the
                         // Columns.Add order above. txtItemSource receives the raw property text of
                         // the entry, not itemSource.
-                        int n = dgItems.Rows.Add(txtItemPath2, RemoteItem.Value, tmpItem, itemSource, tmpPath, syncStatus, tmLastMotified);
+                        int n = dgItems.Rows.Add(txtItemPath2, RemoteItem.Value, tmpItem, itemSource, tmpPath, tmLastMotified, syncStatus);
                     }
                 }
                 catch (Exception err)
@@ -370,6 +372,12 @@ namespace nordaren
             // false.
             pbLoading.Visible = false;
             dgItems.Visible = true;
+            }
+            catch (Exception err)
+            {
+                pbLoading.Visible = false;
+                DialogResult dialogResult = MessageBox.Show(err.Message, Language.Translate("Erreur"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
 
         private void frmServerItems_Load(object sender, System.EventArgs e)

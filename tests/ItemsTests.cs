@@ -27,5 +27,28 @@ namespace nordaren.Tests
             Assert.Equal("*Backed up", grid.Rows[0].Cells["colPathDel"].Value.ToString());
             Assert.Empty(Session.Messages());
         }
+
+        [Fact]
+        public void TheServerItemsListShowsTheCollectionsItemsWithTheirSyncState()
+        {
+            new SyncDownloadTests();
+            string url = Server.AddressBook("served", "Served");
+            Server.Send("PUT", url + "c.vcf", SyncDownloadTests.Card("served-1", "Alan Turing"), "text/vcard");
+            int pair = SyncDownloadTests.Pair(url, 3, "Default", 0);
+            SyncDownloadTests.Sync();
+            Server.Send("PUT", url + "d.vcf", SyncDownloadTests.Card("served-2", "Joan Clarke"), "text/vcard");
+
+            GlobalVariable.FolderType = 3;
+            GlobalVariable.FolderID = pair;
+            main.fMain.openForm<frmServerItems>(0, 0, false, true);
+            var form = main.fMain.MdiChildren.OfType<frmServerItems>().Single();
+            var grid = Session.Field<DataGridView>(form, "dgItems");
+            Assert.True(Session.WaitFor(() => grid.Rows.Count == 2, 15));
+
+            var rows = grid.Rows.Cast<DataGridViewRow>().ToDictionary(r => r.Cells["txtItemType"].Value.ToString(), r => r.Cells["txtItemSyncStatus"].Value.ToString());
+            Assert.Equal("Synchronisé", rows["Alan Turing"]);
+            Assert.Equal("Non synchronisé", rows["Joan Clarke"]);
+            Assert.Empty(Session.Messages());
+        }
     }
 }
