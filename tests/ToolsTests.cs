@@ -75,5 +75,21 @@ namespace nordaren.Tests
             Assert.True(support.btnSend.Enabled);
 
         }
+
+        [Fact]
+        public void EnterLicenceEndsInTheActivationRefusal()
+        {
+            string file = Path.Combine(Session.Home, "licence.key");
+            File.WriteAllText(file, "not a licence");
+            var dialog = Session.Field<OpenFileDialog>(main.fMain, "ofdLicense");
+            dialog.FileName = file;
+            Session.Handler(main.fMain, "ofdLicense_FileOk", new System.ComponentModel.CancelEventArgs());
+
+            var shown = new System.Collections.Generic.List<string>();
+            Session.WaitFor(() => { shown.AddRange(Session.Messages()); return shown.Count > 0; }, 10);
+            Assert.StartsWith("NOTIFY_TITLEBAR: ", Assert.Single(shown));
+            Assert.True(Session.WaitFor(() => main.fMain.rbEnterLicense.Enabled, 5));
+            Assert.False(License.CheckLicense());
+        }
     }
 }
