@@ -97,7 +97,7 @@ namespace nordaren
             
             if (STARTtzid != null && STARTtzid != "")
             {
-                strLocalCalendarICS = strLocalCalendarICS.Replace(@"DTSTART;TZID=" + STARTtzid, @"DTSTART;TZID=" + TimeZoneData.TimeZoneName(STARTtzid));
+                strLocalCalendarICS = strLocalCalendarICS.Replace(@"DTSTART;TZID=" + STARTtzid, @"DTSTART;TZID=" + TimeZoneData.TimeZoneName(STARTtzid.Split(':')[0]) + STARTtzid.Substring(STARTtzid.Split(':')[0].Length));
                 log += nordaren.Properties.Resources.AddRemoteCalendarItem8 + Environment.NewLine;                
             }
             if (ENDtzid != null)
@@ -105,8 +105,7 @@ namespace nordaren
                 //sample TZID=W. Europe Daylight Time:20101018T090000
                 if (ENDtzid.Contains(":"))
                 {
-                    string[] tzEND = Regex.Split(ENDtzid, @":"); //20101018T090000
-                    tzEND = Regex.Split(tzEND[1], @"T"); //20101018>>090000
+                    string[] tzEND = Regex.Split(ENDtzid, @":"); //W. Europe Daylight Time>>20101018T090000
                     string tzENDTemp = tzEND[0];
                     strLocalCalendarICS = strLocalCalendarICS.Replace(@"DTEND;TZID=" + ENDtzid, @"DTEND;TZID=" + TimeZoneData.TimeZoneName(tzENDTemp) + @":" + tzEND[1]);
                     log += nordaren.Properties.Resources.AddRemoteCalendarItem9 + Environment.NewLine;                    
@@ -117,8 +116,7 @@ namespace nordaren
                 //sample TZID=W. Europe Daylight Time:20101018T090000
                 if (CREATEDtzid.Contains(":"))
                 {
-                    string[] tzCREATED = Regex.Split(CREATEDtzid, @":"); //20101018T090000
-                    tzCREATED = Regex.Split(tzCREATED[1], @"T"); //20101018>>090000
+                    string[] tzCREATED = Regex.Split(CREATEDtzid, @":"); //W. Europe Daylight Time>>20101018T090000
                     string tzCREATEDTemp = tzCREATED[0];
                     strLocalCalendarICS = strLocalCalendarICS.Replace(@"CREATED;TZID=" + CREATEDtzid, @"CREATED;TZID=" + TimeZoneData.TimeZoneName(tzCREATEDTemp) + @":" + tzCREATED[1]);
                     log += nordaren.Properties.Resources.AddRemoteCalendarItem10 + Environment.NewLine;
@@ -135,8 +133,7 @@ namespace nordaren
 
                     if (key.Contains(":"))
                     {
-                        tzSTART = Regex.Split(key, @"TZID=");
-                        tzSTART = Regex.Split(tzSTART[1], @":");
+                        tzSTART = Regex.Split(key, @":");
                         string tzSTARTTemp = tzSTART[0];
                         strReplaceTZIDOld = strReplaceTZIDOld + @"DTSTART;TZID=" + key + Environment.NewLine;
                         strReplaceTZIDNew = strReplaceTZIDNew + @"DTSTART;TZID=" + TimeZoneData.TimeZoneName(tzSTARTTemp) + @":" + tzSTART[1] + Environment.NewLine;

@@ -92,5 +92,18 @@ namespace nordaren.Tests
             Assert.NotNull(Server.Send("GET", exportOnly + "local-2.ics"));
             Assert.DoesNotContain("local-3", Listing(importOnly));
         }
+
+        [Fact]
+        public void WindowsTimeZoneNamesAreUploadedAsTheirTzids()
+        {
+            string url = Server.Calendar("zoned", "Zoned", "VEVENT");
+            SyncDownloadTests.Pair(url, 1, "Default", 0);
+            Add(rdoDefaultFolders.olFolderCalendar, rdoItemType.olAppointmentItem, "BEGIN:VCALENDAR\r\nVERSION:2.0\r\nPRODID:-//tests//EN\r\nBEGIN:VEVENT\r\nUID:zoned-1\r\nDTSTAMP:20261201T100000Z\r\nDTSTART;TZID=W. Europe Standard Time:20261220T100000\r\nDTEND;TZID=W. Europe Standard Time:20261220T110000\r\nSUMMARY:Zoned\r\nEND:VEVENT\r\nEND:VCALENDAR\r\n");
+
+            SyncDownloadTests.Sync();
+            string uploaded = Server.Send("GET", url + "zoned-1.ics") ?? "";
+            Assert.Contains("DTSTART;TZID=Europe/Berlin:20261220T100000", uploaded);
+            Assert.Contains("DTEND;TZID=Europe/Berlin:20261220T110000", uploaded);
+        }
     }
 }
