@@ -28,25 +28,25 @@ namespace nordaren
                 //CheckedList
                 chkListFolders.Items.Clear();
 
-                // Kind 1 is listed with the [C] prefix, kind 2 with [V] and kind 3 with [T].
+                // Kind 1 is listed with the [C] prefix, kind 2 with [T] and kind 3 with [V].
                 foreach (String folder in Helper.LocalFolders(1))
                 {
                     // Single quotes are doubled so a path such as "Team's Calendar" stays one SQL
-                    // string literal. Only folders registered as local favourites are listed.
-                    if (Database.dataCount("favoritos", "tipo = 'local' AND path = '" + folder.ToString().Replace("'", "''") + "'") > 0)
+                    // string literal. Only folders paired with a collection are listed.
+                    if (Database.dataCount("pair", "folderType = 1 AND folderName = '" + folder.ToString().Replace("'", "''") + "'") > 0)
                         chkListFolders.Items.Add("[C]" + folder.ToString());
                 }
 
                 foreach (String folder in Helper.LocalFolders(2))
                 {
-                    if (Database.dataCount("favoritos", "tipo = 'local' AND path = '" + folder.ToString().Replace("'", "''") + "'") > 0)
-                    chkListFolders.Items.Add("[V]" + folder.ToString());
+                    if (Database.dataCount("pair", "folderType = 2 AND folderName = '" + folder.ToString().Replace("'", "''") + "'") > 0)
+                    chkListFolders.Items.Add("[T]" + folder.ToString());
                 }
 
                 foreach (String folder in Helper.LocalFolders(3))
                 {
-                    if (Database.dataCount("favoritos", "tipo = 'local' AND path = '" + folder.ToString().Replace("'", "''") + "'") > 0)
-                    chkListFolders.Items.Add("[T]" + folder.ToString());
+                    if (Database.dataCount("pair", "folderType = 3 AND folderName = '" + folder.ToString().Replace("'", "''") + "'") > 0)
+                    chkListFolders.Items.Add("[V]" + folder.ToString());
                 }
             }
             catch (Exception er)
@@ -59,7 +59,7 @@ namespace nordaren
         {
             //Translate
             this.Text = Language.Translate("Local Backup");
-            btnBackupAll.Text = Language.Translate("Backup For Webdav Server");
+            btnBackupAll.Text = Language.Translate("Backup all");
             btnBackupDav.Text = Language.Translate("Backup For Webdav Server");
             btnBackupOutlook.Text = Language.Translate("Backup For Outlook Folder");
             btnCancel.Text = Language.Translate("Cancel");
@@ -136,17 +136,17 @@ namespace nordaren
             {
                 try
                 {
-                    backupFile += "<outlook>\r\n";
+                    backupFile += "<folders>\r\n";
 
                     Thread.CurrentThread.IsBackground = true;
 
-                    if (!Directory.Exists(Path.Combine(path, "outlook")))
+                    if (!Directory.Exists(Path.Combine(path, "Data")))
                     {
-                        DirectoryInfo direotorio = Directory.CreateDirectory(Path.Combine(path, "outlook"));
+                        DirectoryInfo direotorio = Directory.CreateDirectory(Path.Combine(path, "Data"));
                     }
 
                     string[] resultado;
-                    string[] split = new string[] { "][" };
+                    string[] split = new string[] { "]" };
                     string nameFolder;
                     Redemption.RDOStore store = GlobalVariable.LocalSession.Stores.DefaultStore;
                     Redemption.RDOStore RStore = GlobalVariable.LocalSession.Stores.UnwrapStore(store);
@@ -157,15 +157,15 @@ namespace nordaren
                         backupFile += "<folder>\r\n";
                         // Element 0 is compared with C, T or V to choose the folder kind. Element
                         // 1 is used as the folder path.
-                        resultado = item.ToString().Split(split, StringSplitOptions.None);
+                        resultado = item.ToString().Substring(1).Split(split, 2, StringSplitOptions.None);
                         // Path.Combine would treat "/" as a separator and create nested
                         // directories, so it is swapped for a marker. For example, "Calendar/Work"
                         // becomes "Calendar【_1】Work".
                         nameFolder = resultado[1].ToString().Replace("/", "【_1】");
 
-                        if (!Directory.Exists(Path.Combine(path, "outlook", nameFolder)))
+                        if (!Directory.Exists(Path.Combine(path, "Data", nameFolder)))
                         {
-                            DirectoryInfo direotorio = Directory.CreateDirectory(Path.Combine(path, "outlook", nameFolder));
+                            DirectoryInfo direotorio = Directory.CreateDirectory(Path.Combine(path, "Data", nameFolder));
                         }
 
                         Redemption.rdoSaveAsType type = Redemption.rdoSaveAsType.olVCal;
@@ -173,7 +173,7 @@ namespace nordaren
                         int typePath = 1;
                         if (resultado[0] == "C")
                         {
-                            backupFile += "<calendar>\r\n";
+                            backupFile += "<name>CALENDAR_NAME</name>\r\n";
                             // The named folder is looked up among the subfolders of the default
                             // calendar, unless it is the default calendar itself.
                             defaultResultFolder = RStore.GetDefaultFolder(Redemption.rdoDefaultFolders.olFolderCalendar);
@@ -190,7 +190,7 @@ namespace nordaren
                         else if (resultado[0]  == "T")
                         {
                             typePath = 2;
-                            backupFile += "<task>\r\n";
+                            backupFile += "<name>TASK_NAME</name>\r\n";
                             // Tasks are saved as vToDo but keep the .ics extension set above.
                             type = Redemption.rdoSaveAsType.olVToDo;
                             defaultResultFolder = RStore.GetDefaultFolder(Redemption.rdoDefaultFolders.olFolderTasks);
@@ -207,7 +207,7 @@ namespace nordaren
                         else if (resultado[0] == "V")
                         {
                             typePath = 3;
-                            backupFile += "<contact>\r\n";
+                            backupFile += "<name>CONTACT_NAME</name>\r\n";
 
                             type = Redemption.rdoSaveAsType.olVCard;
                             extension = ".vcf";
@@ -223,7 +223,7 @@ namespace nordaren
                         }
                         Sync.setLocalProperties(resultFolder, typePath);
 
-                        backupFile += "<properties folder=\"" + resultado[1].ToString() + "\" folderName=\"" + nameFolder + "\" >\r\n";
+                        backupFile += "<folderID>0</folderID>\r\n<path>" + nameFolder + "</path>\r\n";
                         foreach (Redemption.RDOItem mail in resultFolder.Items)
                         {
                             // Items with no subject are named by EntryID. Items with equal
@@ -233,11 +233,11 @@ namespace nordaren
                             if (mail.Subject != null && mail.Subject != "")
                                 arqNome = ItemFileName(mail.Subject);
 
-                            mail.SaveAs(Path.Combine(path, "outlook", nameFolder, arqNome + extension), type);
+                            mail.SaveAs(Path.Combine(path, "Data", nameFolder, arqNome + extension), type);
                         }
-                        backupFile += "</properties>\r\n";
+                        backupFile += "</folder>\r\n";
                     }
-                    backupFile += "</outlook>\r\n";
+                    backupFile += "</folders>\r\n";
 
                     // With thisOnly false, the Outlook pass leaves the index open and hands the
                     // same path to BackupDav. BackupDav appends the webdav section, closes the
@@ -270,50 +270,50 @@ namespace nordaren
             {
                 try
                 {
-                    backupFile += "<webdav>\r\n";
+                    backupFile += "<calendars>\r\n";
                     Thread.CurrentThread.IsBackground = true;
 
-                    if (!Directory.Exists(Path.Combine(path, "webdav")))
+                    if (!Directory.Exists(Path.Combine(path, "Remote")))
                     {
-                        DirectoryInfo direotorio = Directory.CreateDirectory(Path.Combine(path, "webdav"));
+                        DirectoryInfo direotorio = Directory.CreateDirectory(Path.Combine(path, "Remote"));
                     }
 
                     string[] resultado;
-                    string[] split = new string[] { "][" };
+                    string[] split = new string[] { "]" };
                     string nameFolder;
                     foreach (Object item in chkListFolders.CheckedItems)
                     {
-                        backupFile += "<folder>\r\n";
-                        resultado = item.ToString().Split(split, StringSplitOptions.None);
+                        backupFile += "<calendar>\r\n";
+                        resultado = item.ToString().Substring(1).Split(split, 2, StringSplitOptions.None);
                         nameFolder = resultado[1].ToString().Replace("/", "【_1】");
 
-                        if (!Directory.Exists(Path.Combine(path, "webdav", nameFolder)))
+                        if (!Directory.Exists(Path.Combine(path, "Remote", nameFolder)))
                         {
-                            DirectoryInfo direotorio = Directory.CreateDirectory(Path.Combine(path, "webdav", nameFolder));
+                            DirectoryInfo direotorio = Directory.CreateDirectory(Path.Combine(path, "Remote", nameFolder));
                         }
 
                         String extension = ".ics";
                         int typePath = 1;
                         if (resultado[0] == "C")
                         {
-                            backupFile += "<calendar>\r\n";
+                            backupFile += "<name>CALENDAR_NAME</name>\r\n";
                         }
                         else if (resultado[0] == "T")
                         {
                             typePath = 2;
-                            backupFile += "<task>\r\n";
+                            backupFile += "<name>TASK_NAME</name>\r\n";
                         }
                         else if (resultado[0] == "V")
                         {
                             typePath = 3;
                             extension = ".vcf";
-                            backupFile += "<contact>\r\n";
+                            backupFile += "<name>CONTACT_NAME</name>\r\n";
                         }
 
-                        string query = "SELECT * FROM favoritos WHERE path = '" + resultado[1].ToString().Replace("'", "''") + "' AND tipo = " + typePath;
-                        IDataReader data = Database.getData("*", "favoritos", query);
+                        string query = "folderName = '" + resultado[1].ToString().Replace("'", "''") + "' AND folderType = " + typePath;
+                        IDataReader data = Database.getData("pair", "id, username AS login, password AS senha, remotePath AS caminho", query);
 
-                        // Only the first matching favourites row is used. It supplies the login,
+                        // Only the first matching pairing is used. It supplies the login,
                         // the encrypted password and the remote collection address in caminho.
                         data.Read();
                         NetworkCredential credenciais = new NetworkCredential(data["login"].ToString(), Crypto.Decrypt(data["senha"].ToString(), GlobalVariable.CryptoPaswd));
@@ -342,16 +342,16 @@ namespace nordaren
                         else
                         {
                             mimeType = "text/calendar";
-                            requestContent = "<C:calendar-query xmlns:A=\"DAV:\" xmlns:C=\"urn:ietf:params:xml:ns:caldav\"><A:prop><A:getetag/><A:getcontenttype/><C:calendar-data/></A:prop></C:calendar-query>";
+                            requestContent = "<C:calendar-query xmlns:A=\"DAV:\" xmlns:C=\"urn:ietf:params:xml:ns:caldav\"><A:prop><A:getetag/><A:getcontenttype/><C:calendar-data/></A:prop><C:filter><C:comp-filter name=\"VCALENDAR\"/></C:filter></C:calendar-query>";
                         }
 
                         // A trailing "/" is added to the stored collection address before the
                         // query is sent.
-                        string content = Http.Request(credenciais.UserName, credenciais.Password, data["caminho"].ToString() + "/", mimeType, null, requestContent, "text/xml; charset=utf-8", false);
+                        string content = Http.Request(credenciais.UserName, credenciais.Password, data["caminho"].ToString() + "/", "REPORT", "text/xml; charset=utf-8", requestContent, Http.Depth.One, false);
 
                         Dictionary<string, string> itens = Helper.RemoteItemPropertyListFromXml(content, typePath);
                        
-                        backupFile += "<properties folder=\"" + data["caminho"].ToString() + "\" folderName=\"" + nameFolder + "\" >\r\n";
+                        backupFile += "<folderID>" + data["id"].ToString() + "</folderID>\r\n<path>" + nameFolder + "</path>\r\n";
                         foreach (var mail in itens)
                         {
                             // Only entries whose key contains one of these extensions are written,
@@ -359,15 +359,14 @@ namespace nordaren
                             // from the folder kind, not from the key.
                             if (mail.Key.Contains(".ics") || mail.Key.Contains(".vcf") || mail.Key.Contains(".bin"))
                             {
-                                // Files are named after the item's Id property, so two items with
-                                // the same Id share one file.
-                                string arqNome = ItemFileName(Helper.GetStringItemProperty(mail.Value, "Id"));
-                                File.WriteAllText(Path.Combine(path, "webdav", nameFolder, arqNome + extension), mail.Value);
+                                // Files are named after the item's name on the server.
+                                string arqNome = ItemFileName(Path.GetFileNameWithoutExtension(Uri.UnescapeDataString(mail.Key)));
+                                File.WriteAllText(Path.Combine(path, "Remote", nameFolder, arqNome + extension), mail.Value);
                             }
                         }
-                        backupFile += "</properties>\r\n";
+                        backupFile += "</calendar>\r\n";
                     }
-                    backupFile += "</webdav>\r\n";
+                    backupFile += "</calendars>\r\n";
 
                     if (thisOnly)
                     {

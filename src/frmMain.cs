@@ -841,7 +841,6 @@ namespace nordaren
             this.ribbonMenuControl(false);
             Thread thRestore = new Thread(doRestore);
             thRestore.Start();
-            this.ribbonMenuControl(true);
         }
         #endregion
 
@@ -906,9 +905,9 @@ namespace nordaren
 
                     for (int f = 0; f < nodesFolders.Count; f++)
                     {
-                        string FolderName = nodesFolders[f].SelectSingleNode("//name").InnerText;
-                        string FolderID = nodesFolders[f].SelectSingleNode("//folderID").InnerText;
-                        string FolderPath = nodesFolders[f].SelectSingleNode("//path").InnerText;
+                        string FolderName = nodesFolders[f].SelectSingleNode("name").InnerText;
+                        string FolderID = nodesFolders[f].SelectSingleNode("folderID").InnerText;
+                        string FolderPath = nodesFolders[f].SelectSingleNode("path").InnerText;
                         // Backslashes become underscores so the path can be compared with the
                         // stored default names. For example, "Work\Team" becomes "Work_Team".
                         string FolderNamePath = FolderPath.Replace(@"\", "_");
@@ -1034,9 +1033,9 @@ namespace nordaren
                 {
                     for (int c = 0; c < nodesCalendars.Count; c++)
                     {
-                        string FolderName = nodesCalendars[c].SelectSingleNode("//name").InnerText;
-                        string FolderID = nodesCalendars[c].SelectSingleNode("//folderID").InnerText;
-                        string RemoteCalendar = nodesCalendars[c].SelectSingleNode("//path").InnerText;
+                        string FolderName = nodesCalendars[c].SelectSingleNode("name").InnerText;
+                        string FolderID = nodesCalendars[c].SelectSingleNode("folderID").InnerText;
+                        string RemoteCalendar = nodesCalendars[c].SelectSingleNode("path").InnerText;
 
                         Int32 collectionType = 1;
 
@@ -1073,11 +1072,11 @@ namespace nordaren
                             continue;
                         }
 
-                        string db_calendarTable = "tblCalendars";
-                        // The row must match both the id and a sortNumber equal to the collection
+                        string db_calendarTable = "pair";
+                        // The row must match both the id and a folderType equal to the collection
                         // type (1 calendar, 2 task, 3 contact).
-                        string db_calendarWhere = "id =" + calendarID + " and sortNumber =" + collectionType;
-                        IDataReader calendarData = Database.getData(db_calendarTable, "*", db_calendarWhere);
+                        string db_calendarWhere = "id =" + calendarID + " and folderType =" + collectionType;
+                        IDataReader calendarData = Database.getData(db_calendarTable, "username AS User, password AS Pswd, remotePath AS URL", db_calendarWhere);
                         if (calendarData.Read())
                         {
                             // The stored password is decrypted here. The same credential is
@@ -1126,10 +1125,13 @@ namespace nordaren
                 }
                 //SYNC TO REMOTE -> END
 
+                // The ribbon comes back once the restore has ended.
+                this.ribbonMenuControl(true);
                 DialogResult dialog = MessageBox.Show(Language.Translate("NOTIFY_RESTORED"), Language.Translate("NOTIFY_ACTIVATION"), MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
             catch(Exception ex)
             {
+                this.ribbonMenuControl(true);
                 DialogResult dialog = MessageBox.Show(ex.Message, Language.Translate("NOTIFY_TITLEBAR"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }

@@ -287,6 +287,12 @@ namespace Redemption
             Categories = Line("CATEGORIES");
         }
 
+        /// <summary>Takes the item's text from a file, as Import does.</summary>
+        public void LoadFromFile(string path, object type)
+        {
+            Import(path, type);
+        }
+
         public void SaveAs(string path, object type)
         {
             File.WriteAllText(path, Text);
