@@ -339,9 +339,9 @@ namespace nordaren
                     dgItems.RowHeadersVisible = false;
                     dgItems.BorderStyle = BorderStyle.None;
                     dgItems.Columns.Add("colNames", Language.Translate("Item Name"));
-                    dgItems.Columns.Add("colPath", Language.Translate("Item Path"));
-                    dgItems.Columns.Add("colPathDel", Language.Translate("/"));
-                    dgItems.Columns.Add("colFileName", Language.Translate("File Name"));
+                    dgItems.Columns.Add("colPath", Language.Translate("Location"));
+                    dgItems.Columns.Add("colPathDel", Language.Translate("Backup"));
+                    dgItems.Columns.Add("colFileName", Language.Translate("Modified"));
                     // The four shares 30, 35, 20 and 15 add up to 100 of the grid width.
                     dgItems.Columns["colNames"].Width = Helper.PercentageToInt(dgItems.Width, 30);
                     dgItems.Columns["colPath"].Width = Helper.PercentageToInt(dgItems.Width, 35);
@@ -457,7 +457,7 @@ namespace nordaren
         {
             // Only this menu entry asks for confirmation, and it leaves the backup record in
             // place.
-            DialogResult res = MessageBox.Show(Language.Translate("file"), Language.Translate("Confirm actions"), MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+            DialogResult res = MessageBox.Show(Language.Translate("Delete this item from Outlook?"), Language.Translate("Confirm actions"), MessageBoxButtons.YesNo, MessageBoxIcon.Question);
             if (res == DialogResult.Yes)
             {
                 try

@@ -444,8 +444,8 @@ namespace nordaren
                 {
                     // The stored URL is unescaped before the request.
                     Boolean result = resource.Delete(System.Uri.UnescapeDataString(dgItemsRow.Cells["txtItemPath"].Value.ToString()));
-                    // Only 204 No Content counts as success. With any other status, the row stays
-                    // in the grid.
+                    // Only 204 No Content or 200 OK counts as success. With any other status, the
+                    // row stays in the grid.
                     if (resource.HttpWebResponse.StatusCode != HttpStatusCode.NoContent && resource.HttpWebResponse.StatusCode != HttpStatusCode.OK) { throw new Exception("Erreur inconnue"); }
                     dgItems.Rows.Remove(dgItemsRow);
                 }
@@ -524,8 +524,8 @@ namespace nordaren
                     Boolean result = resource.Delete(System.Uri.UnescapeDataString(dgItemsRow.Cells["txtItemPath"].Value.ToString()));
                     string tableName = "Item";
                     string where_cond = "eURLName = \"" + dgItemsRow.Cells["txtItemName"].Value.ToString().Replace("\"", "\"\"") + "\" AND folderID = " + GlobalVariable.FolderID;
-                    // Log rows are removed before the status check, so they are gone even when the
-                    // server answer is not 204.
+                    // State rows are removed before the status check, so they are gone even when
+                    // the server answer is not 204 or 200.
                     Database.deleteData(tableName, where_cond);
                     if (resource.HttpWebResponse.StatusCode != HttpStatusCode.NoContent && resource.HttpWebResponse.StatusCode != HttpStatusCode.OK) { throw new Exception("Erreur inconnue"); }
                     dgItems.Rows.Remove(dgItemsRow);

@@ -26,6 +26,11 @@ namespace nordaren.Tests
             Assert.Equal("listed-a", grid.Rows[0].Cells["colNames"].Value.ToString());
             Assert.Equal("*Backed up", grid.Rows[0].Cells["colPathDel"].Value.ToString());
             Assert.Empty(Session.Messages());
+
+            grid.Rows[0].Selected = true;
+            Session.Handler(form, "cmdDeleteItemAndLog_Click");
+            Assert.Equal(0, SyncDownloadTests.Items(rdoDefaultFolders.olFolderCalendar).Count);
+            Assert.Equal(0, Database.dataCount("Item", "eEntryID = 'listed-a'"));
         }
 
         [Fact]
@@ -49,6 +54,20 @@ namespace nordaren.Tests
             Assert.Equal("Synchronisé", rows["Alan Turing"]);
             Assert.Equal("Non synchronisé", rows["Joan Clarke"]);
             Assert.Empty(Session.Messages());
+
+            DataGridViewRow joan = grid.Rows.Cast<DataGridViewRow>().Single(r => r.Cells["txtItemType"].Value.ToString() == "Joan Clarke");
+            joan.Selected = true;
+            var export = Session.Field<SaveFileDialog>(form, "svgExport");
+            export.FileName = System.IO.Path.Combine(Session.Home, "joan.vcf");
+            Session.Handler(form, "svgExport_FileOk", new System.ComponentModel.CancelEventArgs());
+            Assert.Contains("FN:Joan Clarke", System.IO.File.ReadAllText(export.FileName));
+
+            grid.Rows.Cast<DataGridViewRow>().Single(r => r.Cells["txtItemType"].Value.ToString() == "Alan Turing").Selected = true;
+            Session.Answer(DialogResult.Yes);
+            Session.Handler(form, "cmdDeleteItemAndLog_Click");
+            Assert.Null(Server.Send("GET", url + "c.vcf"));
+            Assert.Equal(0, Database.dataCount("Item", "eURLName = 'c.vcf'"));
+            Assert.Equal(1, grid.Rows.Count);
         }
     }
 }
