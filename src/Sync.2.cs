@@ -269,8 +269,8 @@ namespace nordaren
 								}
 							}
 							// Transfer type 2 also removes local items whose database row matches
-							// none of the listed resources. Only rows with folderType "2" are
-							// acted on, and a row is deleted only after its local item is deleted.
+							// none of the listed resources. Only rows of this pairing's folder type
+							// are acted on, and a row is deleted only after its local item is deleted.
 							if (data["transferType"].ToString() == "2")
 							{
 								IDataReader items = Database.getData("Item", "id, folderID, eEntryID, eURLName, eTag, folderType", "folderID=" + data["id"].ToString());
@@ -283,7 +283,7 @@ namespace nordaren
 									bool found = Array.Exists<ResourceInfo>(resourceInfo, new Predicate<ResourceInfo>(match.IsMatch));
 									if (!found)
 									{
-										if (items["folderType"].ToString() == "2")
+										if (items["folderType"].ToString() == data["folderType"].ToString())
 										{
 											Sync.log = Sync.log + "Deleting local Outlook item ~ " + Environment.NewLine;
 											if (rdoItems.Find("[ReceivedByName] = " + Sync.QuoteSqlText(items["eEntryID"].ToString())) != null)
@@ -361,12 +361,12 @@ namespace nordaren
 									// inserting a row, and nothing is downloaded.
 									if (Database.dataCount("Item", "folderID=" + data["id"].ToString() + " AND eURLName=" + Sync.QuoteSqlText(fileName)) < 1)
 									{
-										if (rdoItems.Find("[Message Class] = 'IPM.Appointment' AND [Subject] = '" + Path.GetFileNameWithoutExtension(fileName) + "'") != null)
+										if (rdoItems.Find("[Message Class] = '" + (folderType == 1 ? "IPM.Appointment" : folderType == 2 ? "IPM.Task" : "IPM.Contact") + "' AND [Subject] = '" + Path.GetFileNameWithoutExtension(fileName) + "'") != null)
 										{
 											remoteItemsList[itemIndex] = resourceUrl;
 											try
 											{
-												RDOMail localItem = rdoItems.Find("[Message Class] = 'IPM.Appointment' AND [Subject] = '" + Path.GetFileNameWithoutExtension(fileName) + "'");
+												RDOMail localItem = rdoItems.Find("[Message Class] = '" + (folderType == 1 ? "IPM.Appointment" : folderType == 2 ? "IPM.Task" : "IPM.Contact") + "' AND [Subject] = '" + Path.GetFileNameWithoutExtension(fileName) + "'");
 												Sync.log = Sync.log + "Outlook item found ~ Adding to sync database" + Environment.NewLine;
 												DateTime lastModified = localItem.LastModificationTime;
 												// Drops the milliseconds, then converts to UTC. For

@@ -114,5 +114,21 @@ namespace nordaren.Tests
             Assert.Equal("Ada Lovelace", contact.ReceivedByName);
             Assert.Equal(1, Database.dataCount("Item", "eEntryID = 'Ada Lovelace' AND eURLName = 'c.vcf'"));
         }
+
+        [Fact]
+        public void ImportOnlyRemovesLocalItemsWhoseServerItemIsGone()
+        {
+            string url = Server.Calendar("readonly", "Read only", "VEVENT");
+            Server.Send("PUT", url + "gone.ics", Event("gone-1", "Cancelled"), "text/calendar");
+            Server.Send("PUT", url + "stays.ics", Event("stays-1", "Still on"), "text/calendar");
+            Pair(url, 1, "Default", 2);
+            Sync();
+            Assert.Equal(2, Items(rdoDefaultFolders.olFolderCalendar).Count);
+
+            Server.Send("DELETE", url + "gone.ics");
+            Sync();
+            Assert.Equal("stays-1", Items(rdoDefaultFolders.olFolderCalendar).Cast<RDOMail>().Single().ReceivedByName);
+            Assert.Equal(0, Database.dataCount("Item", "eEntryID = 'gone-1'"));
+        }
     }
 }
