@@ -209,13 +209,13 @@ namespace nordaren
                 File.Delete(index + Path.GetExtension(localItemFilename));
                 log += "AddRemoteContactItem: vCard file deleted" + Environment.NewLine;
             }
-            // read the Location header of the response
-            string locationHeader = resource.HttpWebResponse.GetResponseHeader("Location");
+            // read the ETag header of the response
+            string locationHeader = resource.HttpWebResponse.GetResponseHeader("ETag");
 
-            // if the location header was not set or empty, read ETag from the remote file
+            // if the ETag header was not set or empty, read ETag from the remote file
             if (locationHeader == null || locationHeader == "")
             {
-                log += "AddRemoteContactItem: no location header" + Environment.NewLine;
+                log += "AddRemoteContactItem: no ETag header" + Environment.NewLine;
 
                 try
                 {
@@ -257,9 +257,9 @@ namespace nordaren
 
                         // update local db and the file
                         localItemFilename = locationFilename;
-                        string table = "nordaren_folder_contact";
-                        string column = "item_uid = '" + Path.GetFileNameWithoutExtension(locationFilename).Replace("'", "''") + "', item_path = '" + localItemFilename.Replace("'", "''") + "'";
-                        string pkeys = "item_uid = '" + localItem.ReceivedByName.Replace("'", "''") + "' AND folder_id = " + folderListID;
+                        string table = "Item";
+                        string column = "eEntryID = '" + Path.GetFileNameWithoutExtension(locationFilename).Replace("'", "''") + "', eURLName = '" + localItemFilename.Replace("'", "''") + "'";
+                        string pkeys = "eEntryID = '" + localItem.ReceivedByName.Replace("'", "''") + "' AND folderID = " + folderListID;
 
                         // This must run while ReceivedByName still holds the old uid, because
                         // pkeys was built from it. Changing the item first would leave the row
