@@ -250,7 +250,9 @@ namespace Redemption
             var p = GetType().GetProperty(property, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.IgnoreCase);
             if (p == null)
             {
-                throw new ArgumentException("Unknown property in filter: " + property);
+                // A property this kind of item does not have (GlobalAppointmentID on a task)
+                // matches nothing, as in MAPI.
+                return null;
             }
             object value = p.GetValue(this, null);
             return value == null ? null : Convert.ToString(value, CultureInfo.InvariantCulture);
