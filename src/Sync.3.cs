@@ -413,12 +413,13 @@ namespace nordaren
                                                 {
                                                     log = log + "Modified, uploading..." + Environment.NewLine;
                                                     log = log + "Item already on server" + Environment.NewLine;
+                                                    // The item is on the server, so it is replaced (If-Match: *), not created.
                                                     if (fID == 1)
-                                                    { Helper.Upload_Put(false, nc, cc, item, itemUrl, fileName, Convert.ToInt32(ds["ID"].ToString()), ds["folder"].ToString(), ds["names"].ToString(), true, null, itemIndex); }
+                                                    { Helper.Upload_Put(false, nc, cc, item, itemUrl, fileName, Convert.ToInt32(ds["ID"].ToString()), ds["folder"].ToString(), ds["names"].ToString(), false, "*", itemIndex); }
                                                     else if (fID == 2)
-                                                    { Helper.Upload_Put(false, nc, cc, item, itemUrl, fileName, Convert.ToInt32(ds["ID"].ToString()), ds["folder"].ToString(), ds["names"].ToString(), true, null, itemIndex); }
+                                                    { Helper.Upload_Put(false, nc, cc, item, itemUrl, fileName, Convert.ToInt32(ds["ID"].ToString()), ds["folder"].ToString(), ds["names"].ToString(), false, "*", itemIndex); }
                                                     else
-                                                    { Helper.Upload_Put(false, nc, cc, item, itemUrl, fileName, Convert.ToInt32(ds["ID"].ToString()), ds["folder"].ToString(), ds["names"].ToString(), true, null, itemIndex); }
+                                                    { Helper.Upload_Put(false, nc, cc, item, itemUrl, fileName, Convert.ToInt32(ds["ID"].ToString()), ds["folder"].ToString(), ds["names"].ToString(), false, "*", itemIndex); }
                                                 }
                                                 else
                                                 {

@@ -49,9 +49,9 @@ namespace nordaren
             Thread.Sleep(100);
             // property handling
             String vtodoContentPROID = Helper.GetStringItemProperty(vtodoContent, "PRODID");
-            String vtodoContentTZID = Helper.GetStringItemProperty(vtodoContent, "TZID");
-            String vtodoContentLastModified = Helper.GetStringItemProperty(vtodoContent, "LAST-MODIFIED");
-            String vtodoContentCreatedOn = Helper.GetStringItemProperty(vtodoContent, "CREATED");
+            String vtodoContentTZID = Helper.GetStringItemProperty(vtodoContent, "TZID:");
+            String vtodoContentLastModified = Helper.GetStringItemProperty(vtodoContent, "DTSTART");
+            String vtodoContentCreatedOn = Helper.GetStringItemProperty(vtodoContent, "DUE");
             List<String> vtodoContentProperties = Helper.GetStringItemProperties(vtodoContent, "DTSTART", true);
             // if the PRODID exists replace it
             if (vtodoContentPROID != null)
@@ -61,7 +61,7 @@ namespace nordaren
             // there is no PRODID, add i
             else
             {
-                vtodoContent = vtodoContent.Replace("BEGIN:VTODO", "BEGIN:VTODO" + Environment.NewLine + "PRODID:-//" + GlobalVariable.ProductName + "//NONSGML v" + GlobalVariable.ProductVersion);
+                vtodoContent = vtodoContent.Replace("BEGIN:VCALENDAR", "BEGIN:VCALENDAR" + Environment.NewLine + "PRODID:-//" + GlobalVariable.ProductName + "//NONSGML v" + GlobalVariable.ProductVersion);
             }
             // check the CATEGORIES exits and whether some properties exist there or not
             List<String> vtodoContentCategories = Helper.GetStringItemSafeProperties(vtodoContent, "CATEGORIES");
@@ -110,7 +110,7 @@ namespace nordaren
                     string[] arrayStart = Regex.Split(vtodoContentLastModified, "TZID=");
                     arrayStart = Regex.Split(arrayStart[1], ":");
                     String vtodoContentStartTZID = arrayStart[0];
-                    vtodoContent = vtodoContent.Replace("DTSTART" + vtodoContentLastModified, "DTSTART" + "TZID=" + TimeZoneData.TimeZoneName(vtodoContentStartTZID) + ":" + arrayStart[1]);
+                    vtodoContent = vtodoContent.Replace("DTSTART" + vtodoContentLastModified, "DTSTART" + ";TZID=" + TimeZoneData.TimeZoneName(vtodoContentStartTZID) + ":" + arrayStart[1]);
                     log += "DETSTART:" + Environment.NewLine;
                 }
             }
@@ -121,7 +121,7 @@ namespace nordaren
                     string[] arrayDue = Regex.Split(vtodoContentCreatedOn, "TZID=");
                     arrayDue = Regex.Split(arrayDue[1], ":");
                     String vtodoContentDueTZID = arrayDue[0];
-                    vtodoContent = vtodoContent.Replace("DUE" + vtodoContentCreatedOn, "DUE" + "TZID=" + TimeZoneData.TimeZoneName(vtodoContentDueTZID) + ":" + arrayDue[1]);
+                    vtodoContent = vtodoContent.Replace("DUE" + vtodoContentCreatedOn, "DUE" + ";TZID=" + TimeZoneData.TimeZoneName(vtodoContentDueTZID) + ":" + arrayDue[1]);
                     log += "DUE:" + Environment.NewLine;
                 }
             }
@@ -138,7 +138,7 @@ namespace nordaren
                         arrayX = Regex.Split(arrayX[1], ":");
                         String vtodoContentPropertyX = arrayX[0];
                         vtodoContentDateOld += "DTSTART" + vtodoContentX + Environment.NewLine;
-                        vtodoContentDateReplacement += "DTSTART" + "TZID=" + TimeZoneData.TimeZoneName(vtodoContentPropertyX) + ":" + arrayX[1] + Environment.NewLine;
+                        vtodoContentDateReplacement += "DTSTART" + ";TZID=" + TimeZoneData.TimeZoneName(vtodoContentPropertyX) + ":" + arrayX[1] + Environment.NewLine;
                     }
                 }
                 if (vtodoContentDateReplacement != null && vtodoContentDateOld != null)

@@ -104,6 +104,14 @@ namespace nordaren.Tests
             string uploaded = Server.Send("GET", url + "zoned-1.ics") ?? "";
             Assert.Contains("DTSTART;TZID=Europe/Berlin:20261220T100000", uploaded);
             Assert.Contains("DTEND;TZID=Europe/Berlin:20261220T110000", uploaded);
+
+            string tasks = Server.Calendar("zonedtasks", "Zoned tasks", "VTODO");
+            SyncDownloadTests.Pair(tasks, 2, "Default", 0);
+            Add(rdoDefaultFolders.olFolderTasks, rdoItemType.olTaskItem, "BEGIN:VCALENDAR\r\nVERSION:2.0\r\nPRODID:-//tests//EN\r\nBEGIN:VTODO\r\nUID:zoned-task\r\nDTSTAMP:20261201T100000Z\r\nDTSTART;TZID=W. Europe Standard Time:20261220T100000\r\nDUE;TZID=W. Europe Standard Time:20261221T100000\r\nSUMMARY:Zoned task\r\nEND:VTODO\r\nEND:VCALENDAR\r\n");
+            SyncDownloadTests.Sync();
+            uploaded = string.Concat(System.Text.RegularExpressions.Regex.Matches(Listing(tasks), "<href>([^<]+\\.ics)</href>").Cast<System.Text.RegularExpressions.Match>().Select(m => Server.Send("GET", Server.Root.TrimEnd('/') + m.Groups[1].Value)));
+            Assert.Contains("DTSTART;TZID=Europe/Berlin:20261220T100000", uploaded);
+            Assert.Contains("DUE;TZID=Europe/Berlin:20261221T100000", uploaded);
         }
     }
 }
