@@ -113,5 +113,59 @@ namespace nordaren.Tests
             Assert.Contains("DTSTART;TZID=Europe/Berlin:20261220T100000", uploaded);
             Assert.Contains("DUE;TZID=Europe/Berlin:20261221T100000", uploaded);
         }
+
+        static string Contents(string url, string extension)
+        {
+            return string.Concat(System.Text.RegularExpressions.Regex.Matches(Listing(url), "<href>([^<]+\\" + extension + ")</href>").Cast<System.Text.RegularExpressions.Match>().Select(m => Server.Send("GET", Server.Root.TrimEnd('/') + m.Groups[1].Value)));
+        }
+
+        [Fact]
+        public void AContactAndATaskChangedAndDeletedInOutlookFollowOnTheServer()
+        {
+            string book = Server.AddressBook("changing", "Changing");
+            string tasks = Server.Calendar("changingtasks", "Changing tasks", "VTODO");
+            SyncDownloadTests.Pair(book, 3, "Default", 0);
+            SyncDownloadTests.Pair(tasks, 2, "Default", 0);
+            Add(rdoDefaultFolders.olFolderContacts, rdoItemType.olContactItem, SyncDownloadTests.Card("card-c", "Edsger Dijkstra"));
+            Add(rdoDefaultFolders.olFolderTasks, rdoItemType.olTaskItem, SyncDownloadTests.Todo("task-c", "Write notes"));
+            SyncDownloadTests.Sync();
+            Assert.Contains("FN:Edsger Dijkstra", Contents(book, ".vcf"));
+            Assert.Contains("SUMMARY:Write notes", Contents(tasks, ".ics"));
+
+            System.Threading.Thread.Sleep(1100);
+            string file = Path.Combine(Session.Home, "changed.txt");
+            File.WriteAllText(file, SyncDownloadTests.Card("card-c", "Edsger W. Dijkstra"));
+            RDOMail contact = SyncDownloadTests.Items(rdoDefaultFolders.olFolderContacts).Cast<RDOMail>().Single();
+            contact.Import(file, null);
+            contact.Save();
+            File.WriteAllText(file, SyncDownloadTests.Todo("task-c", "Write better notes"));
+            RDOMail task = SyncDownloadTests.Items(rdoDefaultFolders.olFolderTasks).Cast<RDOMail>().Single();
+            task.Import(file, null);
+            task.Save();
+            SyncDownloadTests.Sync();
+            Assert.Contains("FN:Edsger W. Dijkstra", Contents(book, ".vcf"));
+            Assert.Contains("SUMMARY:Write better notes", Contents(tasks, ".ics"));
+
+            SyncDownloadTests.Items(rdoDefaultFolders.olFolderContacts).Cast<RDOMail>().Single().Delete();
+            SyncDownloadTests.Items(rdoDefaultFolders.olFolderTasks).Cast<RDOMail>().Single().Delete();
+            SyncDownloadTests.Sync();
+            Assert.Equal("", Contents(book, ".vcf"));
+            Assert.Equal("", Contents(tasks, ".ics"));
+        }
+
+        [Fact]
+        public void AnItemDeletedOnTheServerIsDeletedInOutlook()
+        {
+            string url = Server.Calendar("shrinking", "Shrinking", "VEVENT");
+            SyncDownloadTests.Pair(url, 1, "Default", 0);
+            Add(rdoDefaultFolders.olFolderCalendar, rdoItemType.olAppointmentItem, SyncDownloadTests.Event("local-gone", "Soon gone"));
+            SyncDownloadTests.Sync();
+            Assert.NotNull(Server.Send("GET", url + "local-gone.ics"));
+
+            Server.Send("DELETE", url + "local-gone.ics");
+            SyncDownloadTests.Sync();
+            Assert.Equal(0, SyncDownloadTests.Items(rdoDefaultFolders.olFolderCalendar).Count);
+            Assert.Equal(0, Database.dataCount("Item", "eEntryID = 'local-gone'"));
+        }
     }
 }
