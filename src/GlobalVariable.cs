@@ -475,10 +475,5 @@ aware, which of them are read or write enabled.
         /// Item sync state table
         /// </summary>
         public static readonly string TableItem = "Item";
-        /// <summary>
-        /// The Windows account the program runs under; the error log keeps a folder of its name
-        /// </summary>
-        public static readonly string AccountName = Environment.UserName;
-        public static readonly string Username = Environment.UserName;
     }
 }

@@ -198,9 +198,9 @@ namespace nordaren
             }
             catch (Exception uploadError)
             {
-                string tableFolderList_uploadError_condition_string = @"t_remote_caldav_etag";
-                string tableFolderList_uploadError_condition_value = GlobalVariable.AccountName;
-                string tableFolderList_uploadError_condition = @"t_account" + '\u003D' + "'" + localItem.ReceivedByName.Replace("'", "''") + @"' AND t_caldav_folder_id = " + folderListID + "";
+                string tableFolderList_uploadError_condition_string = @"Item";
+                string tableFolderList_uploadError_condition_value = @"eTag = '0'";
+                string tableFolderList_uploadError_condition = @"eEntryID" + '\u003D' + "'" + localItem.ReceivedByName.Replace("'", "''") + @"' AND folderID = " + folderListID + "";
                 Database.updateData(tableFolderList_uploadError_condition_string, tableFolderList_uploadError_condition_value, tableFolderList_uploadError_condition);
                 log += nordaren.Properties.Resources.AddRemoteCalendarItem24 + Environment.NewLine + uploadError.Message + Environment.NewLine;
                 return;
@@ -249,9 +249,9 @@ namespace nordaren
                         //trigger problems
                         //therefore ignore case and use actual name
                         localItemFilename = remoteItemActualNameCheck;
-                        string tableFolderList_nameChange_condition_string = @"t_remote_caldav_etag";
-                        string tableFolderList_nameChange_condition_value = @"t_account = '" + System.IO.Path.GetFileNameWithoutExtension(remoteItemActualNameCheck).Replace("'", "''") + @"', t_caldav_path " + '\u003D' + " N'" + localItemFilename.Replace("'", "''") + "'";
-                        string tableFolderList_nameChange_condition = @"t_account" + '\u003D' + "'" + localItem.ReceivedByName.Replace("'", "''") + @"' AND t_caldav_folder_id = " + folderListID;
+                        string tableFolderList_nameChange_condition_string = @"Item";
+                        string tableFolderList_nameChange_condition_value = @"eEntryID = '" + System.IO.Path.GetFileNameWithoutExtension(remoteItemActualNameCheck).Replace("'", "''") + @"', eURLName " + '\u003D' + " '" + localItemFilename.Replace("'", "''") + "'";
+                        string tableFolderList_nameChange_condition = @"eEntryID" + '\u003D' + "'" + localItem.ReceivedByName.Replace("'", "''") + @"' AND folderID = " + folderListID;
                         Database.updateData(tableFolderList_nameChange_condition_string, tableFolderList_nameChange_condition_value, tableFolderList_nameChange_condition);
                         
                         localItem.ReceivedByName = Path.GetFileNameWithoutExtension(remoteItemActualNameCheck);

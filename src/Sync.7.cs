@@ -185,7 +185,7 @@ namespace nordaren
             }
             catch (System.Exception error)
             {
-                Database.updateData("synctask", "etag = 0", "eudid = " + "\"" + localItem.ReceivedByName.Replace("\"", "\"\"") + "\"" + " AND foldid = " + folderListID);
+                Database.updateData("Item", "eTag = '0'", "eEntryID = " + "'" + localItem.ReceivedByName.Replace("'", "''") + "'" + " AND folderID = " + folderListID);
                 log = log + "PROPFAILEDA:" + Environment.NewLine + error.Message + Environment.NewLine;
                 return;
             }
@@ -223,9 +223,9 @@ namespace nordaren
                 {
                     log = log + "LOCATIONPR:" + tmpHref + Environment.NewLine;
                     localItemFilename = tmpHref;
-                    String tmpUid = System.IO.Path.GetFileNameWithoutExtension(tmpHref).Replace("\"", "\"\"");
-                    String tmpDue = localItem.ReceivedByName.Replace("\"", "\"\"");
-                    Database.updateData("synctask", "eudid = " + "\"" + tmpUid + "\"" + ", " + "dudid = " + "\"" + localItemFilename.Replace("\"", "\"\"") + "\"", "eudid = " + "\"" + tmpDue + "\"" + " AND foldid = " + folderListID);
+                    String tmpUid = System.IO.Path.GetFileNameWithoutExtension(tmpHref).Replace("'", "''");
+                    String tmpDue = localItem.ReceivedByName.Replace("'", "''");
+                    Database.updateData("Item", "eEntryID = " + "'" + tmpUid + "'" + ", " + "eURLName = " + "'" + localItemFilename.Replace("'", "''") + "'", "eEntryID = " + "'" + tmpDue + "'" + " AND folderID = " + folderListID);
                     // update Outlook task item eudid
                     localItem.ReceivedByName = System.IO.Path.GetFileNameWithoutExtension(tmpHref);
                     localItem.Save();

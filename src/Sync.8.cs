@@ -184,13 +184,13 @@ namespace nordaren
             }
             catch (Exception e)
             {
-                // On an exception, the row for this uid and folder is updated through item_delta
+                // On an exception, the row for this uid and folder has its ETag reset
                 // before returning, and the temp file stays. Single quotes are doubled throughout
                 // because values are spliced into SQL text, e.g. a'b becomes a''b.
-                string table = "nordaren_folder_contact";
-                string pkeys = "item_uid = '" + localItem.ReceivedByName.Replace("'", "''") + "' AND folder_id = " + folderListID;
+                string table = "Item";
+                string pkeys = "eEntryID = '" + localItem.ReceivedByName.Replace("'", "''") + "' AND folderID = " + folderListID;
 
-                Database.updateData(table, "item_delta", pkeys);
+                Database.updateData(table, "eTag = '0'", pkeys);
 
                 log += "PUSH InsertContactItem ERROR " + Environment.NewLine;
                 log += e.Message + Environment.NewLine;
