@@ -989,7 +989,8 @@ namespace nordaren {
         }
 
         /// <summary>
-        /// Upload a local Outlook item to the server (PUT), by the item's type
+        /// Upload a local Outlook item to the server (PUT), by the item's type. The callers' leading
+        /// flag (always false) changes nothing here.
         /// </summary>
         public static void Upload_Put(bool wait, NetworkCredential credential, CredentialCache credentialCache, object item, string remoteItemAddress, string localItemFilename, int folderListID, string remoteFolder, string localFolder, bool isCreate, string localItemETag, int index) {
             if (item is RDOAppointmentItem) {
