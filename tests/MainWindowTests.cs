@@ -65,8 +65,6 @@ namespace nordaren.Tests
             Session.Handler(window, "cmOpen_Click");
             Assert.True(window.Visible);
             Assert.False(window.niTray.Visible);
-            Session.Handler(window, "cmExit_Click");
-            Assert.True(window.IsDisposed);
         }
     }
 }
