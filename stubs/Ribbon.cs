@@ -78,7 +78,7 @@ namespace System.Windows.Forms
             foreach (RibbonPanel panel in tab.Panels)
             {
                 GroupBox group = new GroupBox { Text = panel.Text, Enabled = panel.Enabled, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink };
-                FlowLayoutPanel items = new FlowLayoutPanel { AutoSize = true, Dock = DockStyle.Fill, WrapContents = false };
+                FlowLayoutPanel items = new FlowLayoutPanel { AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, Location = group.DisplayRectangle.Location, WrapContents = false };
                 foreach (RibbonItem item in panel.Items)
                 {
                     items.Controls.Add(item.Show());
@@ -115,7 +115,8 @@ namespace System.Windows.Forms
         private bool visible = true;
         internal Control Shown;
 
-        public string Text { get { return text; } set { text = value; if (Shown != null) Shown.Text = value; } }
+        // Shown with a word a line, as a ribbon's large buttons break their text.
+        public string Text { get { return text; } set { text = value; if (Shown != null) Shown.Text = value?.Replace(' ', '\n'); } }
         public bool Enabled { get { return enabled; } set { enabled = value; if (Shown != null) Shown.Enabled = value; } }
         public bool Visible { get { return visible; } set { visible = value; if (Shown != null) Shown.Visible = value; } }
         public Image Image { get; set; }
@@ -131,7 +132,7 @@ namespace System.Windows.Forms
         internal Control Show()
         {
             Shown = Create();
-            Shown.Text = text;
+            Text = text;
             Shown.Enabled = enabled;
             Shown.Visible = visible;
             return Shown;
