@@ -241,9 +241,9 @@ namespace nordaren
                                     {
                                         if(ds2["iCalType"].ToString() == "VCALENDAR")
                                         {
-                                            // The stored item URL is escaped the same way as the
-                                            // listing, so ContainsValue can match it.
-                                            string deleteUrl = ds["folder"].ToString() + "/" + Uri.EscapeDataString(ds2["osoItemUrl"].ToString());
+                                            // The stored item URL is already escaped as the
+                                            // listing is, so ContainsValue can match it.
+                                            string deleteUrl = ds["folder"].ToString() + "/" + ds2["osoItemUrl"].ToString();
                                             if (remoteItemsList.ContainsValue(deleteUrl))
                                             {
                                                 log = log + Environment.NewLine + "Deleting on SERVER for Outlook items -> " + Environment.NewLine;

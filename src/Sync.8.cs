@@ -322,8 +322,8 @@ namespace nordaren
 
         /// <summary>
         /// This returns the stored item_path of the first row with this uid, across all folders.
-        /// With no row or any database error, it falls back to uid plus extension, e.g. "abc" and
-        /// ".vcf" give "abc.vcf".
+        /// With no row or any database error, it falls back to the escaped uid plus extension, as the
+        /// server lists it, e.g. "a b" and ".vcf" give "a%20b.vcf".
         /// </summary>
         private static string getItemFilename(string itemUid, string extension)
         {           
@@ -339,19 +339,19 @@ namespace nordaren
                         }
                         else
                         {
-                            return itemUid + extension;
+                            return Uri.EscapeDataString(itemUid) + extension;
                         }          
                 }
                 else
                 {
-                    return itemUid + extension;
+                    return Uri.EscapeDataString(itemUid) + extension;
                 }
             }
             catch
             {
             }
 
-            return itemUid + extension;
+            return Uri.EscapeDataString(itemUid) + extension;
 
         }
 

@@ -129,7 +129,8 @@ namespace Independentsoft.Webdav
             var results = new List<ResourceInfo>();
             foreach (XmlNode response in doc.SelectNodes("/d:multistatus/d:response", ns))
             {
-                var info = new ResourceInfo { Address = new Uri(new Uri(baseUrl), response.SelectSingleNode("d:href", ns).InnerText).AbsoluteUri };
+                // The callers take the address unescaped, as ".../cal/a b.ics".
+                var info = new ResourceInfo { Address = Uri.UnescapeDataString(new Uri(new Uri(baseUrl), response.SelectSingleNode("d:href", ns).InnerText).AbsoluteUri) };
                 foreach (XmlNode propstat in response.SelectNodes("d:propstat[contains(d:status, ' 200 ')]/d:prop/*", ns))
                 {
                     PropertyName name = properties.FirstOrDefault(p => p.Name == propstat.LocalName && p.Namespace == propstat.NamespaceURI);

@@ -167,5 +167,25 @@ namespace nordaren.Tests
             Assert.Equal(0, SyncDownloadTests.Items(rdoDefaultFolders.olFolderCalendar).Count);
             Assert.Equal(0, Database.dataCount("Item", "eEntryID = 'local-gone'"));
         }
+
+        [Fact]
+        public void ItemsWhoseServerNamesNeedEscapingStayOnBothSides()
+        {
+            string url = Server.Calendar("escaped", "Escaped", "VEVENT");
+            string tasks = Server.Calendar("escapedtasks", "Escaped tasks", "VTODO");
+            SyncDownloadTests.Pair(url, 1, "Default", 0);
+            SyncDownloadTests.Pair(tasks, 2, "Default", 0);
+            Add(rdoDefaultFolders.olFolderCalendar, rdoItemType.olAppointmentItem, SyncDownloadTests.Event("ev@test", "At sign"));
+            Server.Send("PUT", tasks + "wrap%20presents.ics", SyncDownloadTests.Todo("wrap-1", "Wrap presents"), "text/calendar");
+
+            for (int i = 0; i < 3; i++)
+            {
+                SyncDownloadTests.Sync();
+            }
+            Assert.Equal("ev@test", SyncDownloadTests.Items(rdoDefaultFolders.olFolderCalendar).Cast<RDOMail>().Single().ReceivedByName);
+            Assert.Equal("wrap-1", SyncDownloadTests.Items(rdoDefaultFolders.olFolderTasks).Cast<RDOMail>().Single().ReceivedByName);
+            Assert.NotNull(Server.Send("GET", url + "ev%40test.ics"));
+            Assert.NotNull(Server.Send("GET", tasks + "wrap%20presents.ics"));
+        }
     }
 }
