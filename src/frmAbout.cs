@@ -26,6 +26,9 @@ namespace nordaren
         }
         private void LoadApp()
         {
+            // Mono places the text box's caret, and measures the labels, only safely on the
+            // form's thread.
+            if (InvokeRequired) { Invoke(new Action(LoadApp)); return; }
             try
             {
                 //Breadcrumb

@@ -72,6 +72,8 @@ namespace nordaren
 
 		private void LoadApp()
 		{
+			// Mono lays out the text boxes and places their carets safely only on the form's thread.
+			if (InvokeRequired) { Invoke(new Action(LoadApp)); return; }
 			try
 			{
 				dgFolder.Parent = pnlFolderConfiguration;
@@ -454,6 +456,9 @@ namespace nordaren
 						}
 					}
 				}
+				// The first row's cell began its edit as the row was added, before the row's
+				// values were set; the editor takes the value the cell now holds.
+				dgFolder.CancelEdit();
 				// Grows the grid so that every row fits, leaving scrolling to the AutoScroll
 				// panel. It allows 2 extra pixels per row. Example: 10 rows of height 22 need 240,
 				// which is more than 213, so Height becomes 240. The grid never shrinks here.

@@ -94,6 +94,29 @@ namespace nordaren.Tests
         }
 
         [Fact]
+        public void BasicConfigurationPairsTheFirstRowWithItsCollectionsType()
+        {
+            frmBasicConfiguration form = Connect(Server.Password);
+            var grid = Session.Field<DataGridView>(form, "dgFolder");
+            Assert.True(Session.WaitFor(() => grid.Rows.Count >= 4, 30));
+            Session.WaitFor(() => false, 1);
+            DataGridViewRow first = grid.Rows[0];
+            int type = new Dictionary<string, int> { { "Work", 1 }, { "Home", 1 }, { "Todo", 2 }, { "Book", 3 } }[first.Cells["clmnRemote"].Value.ToString()];
+
+            // The user clicks the row's Outlook folder cell and picks the default folder.
+            grid.CurrentCell = first.Cells["clmnLocal"];
+            form.GetType().GetMethod("dgFolder_CellClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(form, new object[] { grid, new DataGridViewCellEventArgs(5, 0) });
+            first.Cells["clmnLocal"].Value = "Default";
+            Session.Handler(form, "btnSave_Click");
+            Assert.True(Session.WaitFor(() => Database.dataCount("pair", null) == 1, 20));
+            Session.MessageShown(m => m.Contains("<"));
+
+            IDataReader pair = Database.getData("pair", "folderType", null);
+            Assert.True(pair.Read());
+            Assert.Equal(type.ToString(), pair["folderType"].ToString());
+        }
+
+        [Fact]
         public void BasicConfigurationWithARefusedLoginSavesNoPairing()
         {
             frmBasicConfiguration form = Connect("wrong");
