@@ -962,7 +962,7 @@ namespace nordaren
                     }
                 }
                 // The first row's cell began its edit as the row was added, before the row's
-                // values were set; the editor takes the value the cell now holds.
+                // values were set; that edit is dropped, so the cell keeps its value.
                 dgFolder.CancelEdit();
                 // Grows the grid to fit every row at template height plus 2 and lets the panel's
                 // AutoScroll do the scrolling. For example, 10 rows of height 22 need 240, which

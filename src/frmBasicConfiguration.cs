@@ -457,7 +457,7 @@ namespace nordaren
 					}
 				}
 				// The first row's cell began its edit as the row was added, before the row's
-				// values were set; the editor takes the value the cell now holds.
+				// values were set; that edit is dropped, so the cell keeps its value.
 				dgFolder.CancelEdit();
 				// Grows the grid so that every row fits, leaving scrolling to the AutoScroll
 				// panel. It allows 2 extra pixels per row. Example: 10 rows of height 22 need 240,
