@@ -125,10 +125,18 @@ namespace nordaren.Tests
             var texts = boxes.Select(f => f.Text + ": " + Field<string>(f, "msgbox_text")).ToList();
             foreach (Form box in boxes)
             {
-                box.DialogResult = DialogResult.OK;
-                box.Close();
+                Close(box, DialogResult.OK);
             }
             return texts;
+        }
+
+        /// <summary>
+        /// Answers a message box on the thread that shows it, as the user's click does (a box
+        /// that a worker thread shows runs on that thread).
+        /// </summary>
+        static void Close(Form box, DialogResult answer)
+        {
+            box.Invoke(new Action(() => { box.DialogResult = answer; box.Close(); }));
         }
 
         /// <summary>Runs new SQL of a test, with its values as parameters.</summary>
@@ -170,8 +178,7 @@ namespace nordaren.Tests
                 foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
                 {
                     texts.Add(box.Text + ": " + Field<string>(box, "msgbox_text"));
-                    box.DialogResult = answer;
-                    box.Close();
+                    Close(box, answer);
                 }
                 if (DateTime.Now > end)
                 {
