@@ -96,8 +96,8 @@ namespace nordaren
         {
             LocalTranslate();
 
-            // LoadApp runs on a background thread and writes to this form's controls, so this
-            // check is turned off before the thread starts.
+            // LoadApp starts on a background thread and hands its control writes to the form's
+            // thread; this check is turned off before the thread starts.
             CheckForIllegalCrossThreadCalls = false;
             // As a background thread it does not keep the process alive if the app exits while it
             // is still running.

@@ -153,8 +153,9 @@ namespace nordaren
 			try
 			{
 				LocalTranslate();
-				// Turned off before any worker starts, because LoadApp, DetectFolders, FolderList
-				// and SaveFolders all set control properties from non-UI threads.
+				// Turned off before any worker starts, because DetectFolders, FolderList and
+				// SaveFolders set control properties from non-UI threads (LoadApp hands itself
+				// to the form's thread).
 				Control.CheckForIllegalCrossThreadCalls = false;
 				Thread thread = new Thread(LoadApp);
 				thread.IsBackground = true;
